@@ -20,10 +20,10 @@ namespace Ellanor.Functions
 		{
 			TimeSpan span=endTime-beginTime;
 			string str="";
-			if(span.TotalMinutes>1)
+			if(span.TotalMinutes>=1)
 			{
 				str+=((int)(span.TotalMinutes%60))+"分";
-				if(span.TotalHours>1)
+				if(span.TotalHours>=1)
 					str=((int)span.TotalHours)+"小时"+str;
 			}
 			str+=((int)(span.TotalSeconds%60))+"秒";

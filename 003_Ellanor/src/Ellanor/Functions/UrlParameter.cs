@@ -35,7 +35,7 @@ namespace Ellanor.Functions
 			}
 			else if (indexFor>-1)
 			{
-				intUrlLength=url.Length-1;
+				intUrlLength=url.Length;
 			}
 			else
 			{
