@@ -1,6 +1,11 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
+using Ellanor.Live.QuasaTia;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Soltavel.Tests
 {
@@ -26,6 +31,38 @@ namespace Soltavel.Tests
                 BrineDor.Properties.Config.SetBidSerUrl();
                 ready = true;
             }
+        }
+
+        /// <summary>
+        /// Signs a seeded servicer in to the chat service stand-in and leaves his cookies in
+        /// LoginClass.CookiesCon, which every proxy call uses; returns the servicer's id.
+        /// </summary>
+        public static int SignIn(string account, out string session)
+        {
+            Init();
+            LoginClass.CookiesCon = new CookieContainer();
+            string companyName;
+            int id = LoginClass.Login("demo", account, account + "123", out session, out companyName);
+            if (id == 0) throw new InvalidOperationException("sign-in refused: " + account);
+            return id;
+        }
+
+        /// <summary>
+        /// The visitor's side of the stand-in: a page such as "Arrive?company=demo" or
+        /// "Say?callerId=1001&amp;text=hi"; returns its plain-text answer.
+        /// </summary>
+        public static string Visitor(string page)
+        {
+            using (WebClient web = new WebClient())
+            {
+                web.Encoding = Encoding.UTF8;
+                return web.DownloadString("http://chat.example/Visitor/" + page);
+            }
+        }
+
+        public static int Arrive(string name)
+        {
+            return int.Parse(Visitor("Arrive?company=demo&name=" + Uri.EscapeDataString(name) + "&page=" + Uri.EscapeDataString("产品页")));
         }
     }
 }
