@@ -60,6 +60,41 @@ namespace Soltavel.Tests
             }
         }
 
+        /// <summary>
+        /// WinForms wants its own synchronization context on the test's thread, and the browser
+        /// engine stand-in (stubs/mono-webkit) in place of Mono's missing one.
+        /// </summary>
+        public static void UseWinForms()
+        {
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            if (!(System.Threading.SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds (ten seconds at most).
+        /// </summary>
+        public static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Xunit.Assert.True(until(), "timed out");
+        }
+
+        public static void Load(WebBrowser browser, string url)
+        {
+            bool done = false;
+            WebBrowserDocumentCompletedEventHandler completed = delegate { done = true; };
+            browser.DocumentCompleted += completed;
+            browser.Navigate(url);
+            Pump(() => done);
+            browser.DocumentCompleted -= completed;
+        }
+
         public static int Arrive(string name)
         {
             return int.Parse(Visitor("Arrive?company=demo&name=" + Uri.EscapeDataString(name) + "&page=" + Uri.EscapeDataString("产品页")));

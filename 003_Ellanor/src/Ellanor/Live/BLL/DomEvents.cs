@@ -225,7 +225,7 @@ namespace Ellanor.Live.BLL
                 for (int i = 0; i < Files.Count; i++)
                 {
                     String file = (String)Files[i];
-                    if (file == filePath)
+                    if (file == filePath.ToUpper())
                     {
                         events = (DomEvents)ObjectPull[i];
                         break;

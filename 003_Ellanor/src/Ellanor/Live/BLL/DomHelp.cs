@@ -46,7 +46,11 @@ namespace Ellanor.Live.BLL
             dom = browser.Document;
             string url = dom.Url == null ? "" : dom.Url.ToString().ToUpper();
            
-            if (url.IndexOf("FILE://") > 0)
+            if (dom.Url != null && dom.Url.IsFile)
+            {
+                url = dom.Url.LocalPath;
+            }
+            else if (url.IndexOf("FILE://") > 0)
             {
                 int fileIndex = url.IndexOf("FILE://") + "FILE://".Length;
                 url = url.Substring(fileIndex);
@@ -61,8 +65,9 @@ namespace Ellanor.Live.BLL
                 }
                 
             }
-            filePath = url.Replace("/", "\\");
+            filePath = url.Replace('/', Path.DirectorySeparatorChar);
             events = DomEvents.GetCurrent(browser.Document, filePath);
+            events.Dom = dom;
             events.BindHtmlDomcument();
         }
        
@@ -72,6 +77,7 @@ namespace Ellanor.Live.BLL
         {
             HtmlElement font = browser.Document.CreateElement("font");
             font.SetAttribute("color", SYS_TIP_COLOR);
+            font.InnerHtml = msg;
             dom.Body.AppendChild(font);
             SaveHtmlToFile();
             newline();
@@ -241,7 +247,7 @@ namespace Ellanor.Live.BLL
                     fileMsg.InnerHtml = str.Substring(0, first) + str.Substring(begin, end - begin) + ",该文件已被您取消.";
                 }
             }
-            events.CancelEvent(id, e.EventType);
+            events.CancelEvent(id, EventType.Click.ToString());
             SaveHtmlToFile(); //保存Html文档
             Refresh();
         }
