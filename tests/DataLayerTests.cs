@@ -185,15 +185,15 @@ namespace Soltavel.Tests
             TestEnv.SignIn("agent", out session);
             string title = "测试" + Guid.NewGuid().ToString("N").Substring(0, 6);
             Assert.True(new StapleMessage(1, title, "内容一").Create());
-            DataRow row = new StapleMessage(0).GetList(1).Select("title='" + title + "'").Single();
+            DataRow row = StapleMessage.GetList(1).Select("title='" + title + "'").Single();
 
             StapleMessage phrase = new StapleMessage((int)row["id"]);
             phrase.LoadDetails();
             Assert.True(new TestPhrase((int)row["id"], title, "内容二").Update());
-            Assert.Equal("内容二", new StapleMessage(0).GetList(1).Select("id=" + row["id"]).Single()["msg"]);
+            Assert.Equal("内容二", StapleMessage.GetList(1).Select("id=" + row["id"]).Single()["msg"]);
 
             Assert.True(new StapleMessage((int)row["id"]).Delete());
-            Assert.Empty(new StapleMessage(0).GetList(1).Select("id=" + row["id"]));
+            Assert.Empty(StapleMessage.GetList(1).Select("id=" + row["id"]));
             Assert.False(new StapleMessage((int)row["id"]).Delete());
         }
 

@@ -12,6 +12,7 @@ using System.Resources;
 using System.Collections.Generic;
 using Ellanor.Live.BLL;
 using Ellanor.Live.DAL;
+using DialogInvite = SOLTAVEL.dataprocess.DialogInvite;
 
 namespace SOLTAVEL
 {
@@ -491,26 +492,26 @@ namespace SOLTAVEL
                 // values. An unknown status gets a black row.
                 switch ((DialogStatus)state)
                 {
-                    case DialogStatus.Browsing:
+                    case DialogStatus.Looking:
                         lvi.BackColor = Color.Transparent;
                         lvi.StateImageIndex = 0;
                         break;
-                    case DialogStatus.Wait:
+                    case DialogStatus.Waiting:
                         lvi.BackColor = Color.Violet;
                         lvi.StateImageIndex = 1;
                         break;
-                    case DialogStatus.OtherDialog:
+                    case DialogStatus.TalkingWithOther:
                         lvi.BackColor = Color.Yellow;
                         lvi.StateImageIndex = 2;
                         break;
-                    case DialogStatus.CurrentDialog:
+                    case DialogStatus.TalkingWithMe:
                         lvi.BackColor = Color.SpringGreen;
                         lvi.StateImageIndex = 3;
                         // Visitors already chatting with this agent get a message buffer named by
                         // dialog id. addTable ignores an id it already has.
                         addTable(dbTable.Rows[i]["dialogid"].ToString().Trim());
                         break;
-                    case DialogStatus.Offline:
+                    case DialogStatus.WaitingForOther:
                         lvi.BackColor = Color.Transparent;
                         lvi.StateImageIndex = 4;
                         break;
@@ -564,13 +565,13 @@ namespace SOLTAVEL
                             // An unknown language code falls back to Simplified Chinese.
                             switch ((Language)int.Parse(itemValue))
                             {
-                                case Language.SimpleChinese:
+                                case Language.CHS:
                                     itemValue = "简体中文";
                                     break;
-                                case Language.BlackChinese:
+                                case Language.CHC:
                                     itemValue = "繁体中文";
                                     break;
-                                case Language.English:
+                                case Language.EN:
                                     itemValue = "英文";
                                     break;
                                 default:
@@ -608,16 +609,16 @@ namespace SOLTAVEL
                     listView1.Items[itemname].Selected = true;
                     switch ((DialogStatus)(listView1.Items[itemname].StateImageIndex + 1))
                     {
-                        case DialogStatus.Browsing:
+                        case DialogStatus.Looking:
                             listView1.Items[itemname].BackColor = Color.Transparent;
                             break;
-                        case DialogStatus.Wait:
+                        case DialogStatus.Waiting:
                             listView1.Items[itemname].BackColor = Color.Violet;
                             break;
-                        case DialogStatus.CurrentDialog:
+                        case DialogStatus.TalkingWithMe:
                             listView1.Items[itemname].BackColor = Color.SpringGreen;
                             break;
-                        case DialogStatus.OtherDialog:
+                        case DialogStatus.TalkingWithOther:
                             listView1.Items[itemname].BackColor = Color.Yellow;
                             break;
                         default:
@@ -814,25 +815,25 @@ namespace SOLTAVEL
 
                     switch ((DialogStatus)state)
                     {
-                        case DialogStatus.Browsing:
+                        case DialogStatus.Looking:
                             lvi.BackColor = Color.Transparent;
                             lvi.StateImageIndex = 0;
                             break;
-                        case DialogStatus.Wait:
+                        case DialogStatus.Waiting:
                             lvi.BackColor = Color.Violet;
                             lvi.StateImageIndex = 1;
                             break;
-                        case DialogStatus.OtherDialog:
+                        case DialogStatus.TalkingWithOther:
                             lvi.BackColor = Color.Yellow;
                             lvi.StateImageIndex = 2;
                             break;
-                        case DialogStatus.CurrentDialog:
+                        case DialogStatus.TalkingWithMe:
                             lvi.BackColor = Color.SpringGreen;
                             lvi.StateImageIndex = 3;
                             addTable(dbTable.Rows[i]["dialogid"].ToString().Trim());
                             break;
                             
-                        case DialogStatus.Offline:
+                        case DialogStatus.WaitingForOther:
                             lvi.BackColor = Color.Transparent;
                             lvi.StateImageIndex = 4;
                             break;
@@ -879,13 +880,13 @@ namespace SOLTAVEL
                                 itemName = "language";
                                 switch ((Language)int.Parse(itemValue))
                                 {
-                                    case Language.SimpleChinese:
+                                    case Language.CHS:
                                         itemValue = "简体中文";
                                         break;
-                                    case Language.BlackChinese:
+                                    case Language.CHC:
                                         itemValue = "繁体中文";
                                         break;
-                                    case Language.English:
+                                    case Language.EN:
                                         itemValue = "英文";
                                         break;
                                     default:
@@ -1689,21 +1690,21 @@ namespace SOLTAVEL
                     // Every other status offers nothing.
                     switch (statusdselect)
                     {
-                        case DialogStatus.OtherDialog:
+                        case DialogStatus.TalkingWithOther:
                             Attachcmenu.Enabled = false;
                             Requestcmenu.Enabled = false;
                             NAttachcmenu.Enabled = false;
                             trandialogmenu.Enabled = false;
                             initiativemenu.Enabled = false;
                             break;
-                        case DialogStatus.CurrentDialog:
+                        case DialogStatus.TalkingWithMe:
                             Attachcmenu.Enabled = false;
                             Requestcmenu.Enabled = false;
                             NAttachcmenu.Enabled = true;
                             trandialogmenu.Enabled = true;
                             initiativemenu.Enabled = false;
                             break;
-                        case DialogStatus.Offline:
+                        case DialogStatus.WaitingForOther:
                             Attachcmenu.Enabled = false;
                             Requestcmenu.Enabled = false;
                             NAttachcmenu.Enabled = false;
@@ -1711,7 +1712,7 @@ namespace SOLTAVEL
                             initiativemenu.Enabled = false;
                             break;
 
-                        case DialogStatus.Browsing:
+                        case DialogStatus.Looking:
                             if (listView1.SelectedItems[0].SubItems["servicer"].Text == "")
                             {
                                 Attachcmenu.Enabled = false;
@@ -1729,7 +1730,7 @@ namespace SOLTAVEL
                                 initiativemenu.Enabled = false;
                             }
                             break;
-                        case DialogStatus.Wait:
+                        case DialogStatus.Waiting:
                             Requestcmenu.Enabled = false;
                             NAttachcmenu.Enabled = true;
                             Attachcmenu.Enabled = true;
@@ -1870,16 +1871,16 @@ namespace SOLTAVEL
                 {
                     switch ((DialogStatus)(listView1.SelectedItems[0].StateImageIndex + 1))
                     {
-                        case DialogStatus.Browsing:
+                        case DialogStatus.Looking:
                             listView1.SelectedItems[0].BackColor = Color.Transparent;
                             break;
-                        case DialogStatus.Wait:
+                        case DialogStatus.Waiting:
                             listView1.SelectedItems[0].BackColor = Color.Violet;
                             break;
-                        case DialogStatus.OtherDialog:
+                        case DialogStatus.TalkingWithOther:
                             listView1.SelectedItems[0].BackColor = Color.Yellow;
                             break;
-                        case DialogStatus.CurrentDialog:
+                        case DialogStatus.TalkingWithMe:
                             listView1.SelectedItems[0].BackColor = Color.SpringGreen;
                             break;
                         default:
@@ -2087,35 +2088,35 @@ namespace SOLTAVEL
             // Request and Domain without checking the servicer, and Wait also enables End.
             switch (statusindex)
             {
-                case DialogStatus.OtherDialog:
+                case DialogStatus.TalkingWithOther:
                     ((Mainfrm)this.ParentForm).Acceptbar = false;
                     ((Mainfrm)this.ParentForm).Requestbar = false;
                     ((Mainfrm)this.ParentForm).Endbar = false;
                     ((Mainfrm)this.ParentForm).Tranbar = false;
                     ((Mainfrm)this.ParentForm).Domainbar = false;
                     break;
-                case DialogStatus.CurrentDialog:
+                case DialogStatus.TalkingWithMe:
                     ((Mainfrm)this.ParentForm).Acceptbar = false;
                     ((Mainfrm)this.ParentForm).Requestbar = false;
                     ((Mainfrm)this.ParentForm).Endbar = true;
                     ((Mainfrm)this.ParentForm).Tranbar = true;
                     ((Mainfrm)this.ParentForm).Domainbar = false;
                     break;
-                case DialogStatus.Browsing:
+                case DialogStatus.Looking:
                     ((Mainfrm)this.ParentForm).Acceptbar = false;
                     ((Mainfrm)this.ParentForm).Requestbar = true;
                     ((Mainfrm)this.ParentForm).Endbar = false;
                     ((Mainfrm)this.ParentForm).Tranbar = false;
                     ((Mainfrm)this.ParentForm).Domainbar = true;
                     break;
-                case DialogStatus.Wait:
+                case DialogStatus.Waiting:
                     ((Mainfrm)this.ParentForm).Acceptbar = true;
                     ((Mainfrm)this.ParentForm).Requestbar = false;
                     ((Mainfrm)this.ParentForm).Endbar = true;
                     ((Mainfrm)this.ParentForm).Tranbar = false;
                     ((Mainfrm)this.ParentForm).Domainbar = false;
                     break;
-                case DialogStatus.Offline:
+                case DialogStatus.WaitingForOther:
                     ((Mainfrm)this.ParentForm).Acceptbar = false;
                     ((Mainfrm)this.ParentForm).Requestbar = false;
                     ((Mainfrm)this.ParentForm).Endbar = false;
@@ -2212,7 +2213,7 @@ namespace SOLTAVEL
                                 {
                                     switch ((DialogStatus)dbTable.Rows[m]["status"])
                                     {
-                                        case DialogStatus.Browsing:
+                                        case DialogStatus.Looking:
                                             // Red marks unread messages and Blue the hovered row.
                                             // A status change keeps those highlights and only
                                             // swaps the state icon.
@@ -2234,7 +2235,7 @@ namespace SOLTAVEL
                                             // mapping DataBind uses.
                                             listView1.Items[code].StateImageIndex = 0;
                                             break;
-                                        case DialogStatus.Wait:
+                                        case DialogStatus.Waiting:
                                             if (listView1.Items[code].BackColor.Name != "Red" && listView1.Items[code].BackColor.Name != "Blue")
                                             {
                                                 listView1.Items[code].BackColor = Color.Violet;
@@ -2251,7 +2252,7 @@ namespace SOLTAVEL
                                             SoundClass.NotifySound("wait");
                                             newMessgagb = true;
                                             break;
-                                        case DialogStatus.OtherDialog:
+                                        case DialogStatus.TalkingWithOther:
                                             if (listView1.Items[code].BackColor.Name != "Red" && listView1.Items[code].BackColor.Name != "Blue")
                                             {
                                                 listView1.Items[code].BackColor = Color.Yellow;
@@ -2267,7 +2268,7 @@ namespace SOLTAVEL
                                             }
                                             listView1.Items[code].StateImageIndex = 2;
                                             break;
-                                        case DialogStatus.CurrentDialog:
+                                        case DialogStatus.TalkingWithMe:
                                             if (listView1.Items[code].BackColor.Name != "Red" && listView1.Items[code].BackColor.Name != "Blue")
                                             {
                                                 listView1.Items[code].BackColor = Color.SpringGreen;
@@ -2282,7 +2283,7 @@ namespace SOLTAVEL
                                             }
                                             listView1.Items[code].StateImageIndex = 3;
                                             break;
-                                        case DialogStatus.Offline:
+                                        case DialogStatus.WaitingForOther:
                                             if (listView1.Items[code].BackColor.Name != "Red" && listView1.Items[code].BackColor.Name != "Blue")
                                             {
                                                 listView1.Items[code].BackColor = Color.Transparent;
@@ -2467,24 +2468,24 @@ namespace SOLTAVEL
 
                             switch ((DialogStatus)state)
                             {
-                                case DialogStatus.Browsing:
+                                case DialogStatus.Looking:
                                     lvi.BackColor = Color.Transparent;
                                     lvi.StateImageIndex = 0;
                                     break;
-                                case DialogStatus.Wait:
+                                case DialogStatus.Waiting:
                                     lvi.BackColor = Color.Violet;
                                     lvi.StateImageIndex = 1;
                                     newMessgagb = true;
                                     break;
-                                case DialogStatus.OtherDialog:
+                                case DialogStatus.TalkingWithOther:
                                     lvi.BackColor = Color.Yellow;
                                     lvi.StateImageIndex = 2;
                                     break;
-                                case DialogStatus.CurrentDialog:
+                                case DialogStatus.TalkingWithMe:
                                     lvi.BackColor = Color.SpringGreen;
                                     lvi.StateImageIndex = 3;
                                     break;
-                                case DialogStatus.Offline:
+                                case DialogStatus.WaitingForOther:
                                     lvi.BackColor = Color.Transparent;
                                     lvi.StateImageIndex = 4;
                                     break;
@@ -2531,13 +2532,13 @@ namespace SOLTAVEL
                                         itemName = "language";
                                         switch ((Language)int.Parse(itemValue))
                                         {
-                                            case Language.SimpleChinese:
+                                            case Language.CHS:
                                                 itemValue = "简体中文";
                                                 break;
-                                            case Language.BlackChinese:
+                                            case Language.CHC:
                                                 itemValue = "繁体中文";
                                                 break;
-                                            case Language.English:
+                                            case Language.EN:
                                                 itemValue = "英文";
                                                 break;
                                             default:
@@ -2754,16 +2755,16 @@ namespace SOLTAVEL
                     {
                         switch ((DialogStatus)(listView1.SelectedItems[0].StateImageIndex + 1))
                         {
-                            case DialogStatus.Browsing:
+                            case DialogStatus.Looking:
                                 listView1.SelectedItems[0].BackColor = Color.Transparent;
                                 break;
-                            case DialogStatus.Wait:
+                            case DialogStatus.Waiting:
                                 listView1.SelectedItems[0].BackColor = Color.Violet;
                                 break;
-                            case DialogStatus.OtherDialog:
+                            case DialogStatus.TalkingWithOther:
                                 listView1.SelectedItems[0].BackColor = Color.Yellow;
                                 break;
-                            case DialogStatus.CurrentDialog:
+                            case DialogStatus.TalkingWithMe:
                                 listView1.SelectedItems[0].BackColor = Color.SpringGreen;
                                 break;
                             default:
@@ -2779,7 +2780,7 @@ namespace SOLTAVEL
                         BarEnable(statusdselect);
                     }
                     // Double-clicking a waiting visitor accepts the dialog at once.
-                    if ((item.StateImageIndex + 1) == (int)DialogStatus.Wait)
+                    if ((item.StateImageIndex + 1) == (int)DialogStatus.Waiting)
                         AttachcDialog(svalue.Dsid);
                 }
                 catch {

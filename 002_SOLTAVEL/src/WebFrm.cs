@@ -518,36 +518,36 @@ namespace SOLTAVEL
 
             if (!ShareValues.IsManager)
             {
-                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.访客留言))
+                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.SeeLeaveWord))
                 {
                     this.toolStrip访客留言.Enabled = false;
                 }
 
-                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.风格设置))
+                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.SeeStyleSettings))
                 {
                     this.toolStrip风格设置.Enabled = false;
                 }
 
-                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.公司信息))
+                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.SeeCorInfo))
                 {
                     this.toolStrip公司信息.Enabled = false;
                 }
 
-                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.基本信息))
+                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.SeeServicerList))
                 {
                     this.toolStrip客服管理.Enabled = false;
                 }
-                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.访客查看))
+                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.SeeCallingCard))
                 {
                     this.toolStrip名片管理.Enabled = false;
                     this.toolStrip光盘名片.Enabled = false;
                 }
-                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.数据分析))
+                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.SeeAnalyse))
                 {
                     this.toolStrip数据分析.Enabled = false;
                 }
 
-                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.页面代码))
+                if (!scForPopedom.checkPopedom(Ellanor.Live.BLL.ServicerPopedom.SeeHtmlCode))
                 {
                     this.toolStrip网页代码.Enabled = false;
                 }

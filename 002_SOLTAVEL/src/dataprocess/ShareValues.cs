@@ -1,5 +1,4 @@
 using System;
-using IXBETO;
 using System.Windows.Forms;
 namespace SOLTAVEL.dataprocess
 {

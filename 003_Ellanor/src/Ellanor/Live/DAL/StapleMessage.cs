@@ -24,7 +24,7 @@ namespace Ellanor.Live.DAL
             this.msg = msg;
         }
 
-        private BrineDor.LiveServicesStapleMessage.StapleMessage Service()
+        private static BrineDor.LiveServicesStapleMessage.StapleMessage Service()
         {
             BrineDor.LiveServicesStapleMessage.StapleMessage webservice = new BrineDor.LiveServicesStapleMessage.StapleMessage();
             webservice.CookieContainer = Ellanor.Live.QuasaTia.LoginClass.CookiesCon;
@@ -44,7 +44,7 @@ namespace Ellanor.Live.DAL
         /// <summary>
         /// 公司的常用语列表，列为id、title、msg
         /// </summary>
-        public DataTable GetList(Int32 companyId)
+        public static DataTable GetList(Int32 companyId)
         {
             return Service().GetList(companyId).Tables[0];
         }
