@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using Ellanor.Live.QuasaTia;
+using SOLTAVEL;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -95,9 +96,114 @@ namespace Soltavel.Tests
             browser.DocumentCompleted -= completed;
         }
 
+        /// <summary>
+        /// Puts what the program ships beside Soltavel.exe (the chat folder, the sounds, the face
+        /// pictures) beside the running executable, where the program looks for them.
+        /// </summary>
+        public static void InitProgram()
+        {
+            Init();
+            UseWinForms();
+            string from = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string dir in new[] { "chat", "sound" })
+            {
+                Directory.CreateDirectory(Path.Combine(StartupPath, dir));
+                foreach (string file in Directory.GetFiles(Path.Combine(from, dir)))
+                    File.Copy(file, Path.Combine(StartupPath, dir, Path.GetFileName(file)), true);
+            }
+            File.Copy(Path.Combine(from, "PicResource.dll"), Path.Combine(StartupPath, "PicResource.dll"), true);
+        }
+
+        /// <summary>
+        /// A private member of one of the program's forms.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Signs in through the program's login window, as a user types; returns what the
+        /// message boxes said.
+        /// </summary>
+        public static System.Collections.Generic.List<string> LogIn(string company, string account, string password)
+        {
+            using (Loginfrm login = new Loginfrm())
+            using (Dialogs dialogs = new Dialogs(DialogResult.OK))
+            {
+                login.Show();
+                login.Controls["textCompany"].Text = company;
+                login.Controls["comboAccount"].Text = account;
+                login.Controls["textPassword"].Text = password;
+                ((Button)login.Controls["btnLogin"]).PerformClick();
+                Pump(() => true);
+                return dialogs.Texts;
+            }
+        }
+
+        /// <summary>
+        /// Starts the chat service stand-in, as .ci/run does, and waits until it answers.
+        /// </summary>
+        public static void StartChatServer()
+        {
+            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/chatserver/bin/ChatServer.exe"));
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("/bin/sh", "-c 'exec mono \"" + exe + "\" >> /tmp/chatserver.log 2>&1'");
+            start.UseShellExecute = false;
+            System.Diagnostics.Process.Start(start);
+            Pump(() =>
+            {
+                try { Visitor("Ping"); return true; }
+                catch (WebException) { return false; }
+            });
+        }
+
         public static int Arrive(string name)
         {
             return int.Parse(Visitor("Arrive?company=demo&name=" + Uri.EscapeDataString(name) + "&page=" + Uri.EscapeDataString("产品页")));
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal windows that the program opens while it lives: a message box gets the
+    /// given answer (its text is kept), any other dialog goes to the handler, if there is one.
+    /// Works while the test pumps messages.
+    /// </summary>
+    public class Dialogs : IDisposable
+    {
+        public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
+        private readonly Timer timer = new Timer();
+
+        public Dialogs(DialogResult answer, Func<Form, bool> other = null)
+        {
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (!form.Modal || form.IsDisposed)
+                        continue;
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        Texts.Add(TestEnv.Field<string>(form, "msgbox_text"));
+                        form.DialogResult = answer;
+                    }
+                    else if (other != null && other(form))
+                    {
+                        other = null;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
         }
     }
 }

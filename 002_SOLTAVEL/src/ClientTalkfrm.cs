@@ -2023,8 +2023,12 @@ namespace SOLTAVEL
                         visitselectname = "访客" + clientselectid;
                     }
 
+                    // The begin marker goes into the new transcript once it has loaded.
+                    string beginName = visitselectname;
+                    WebBrowserDocumentCompletedEventHandler begin = null;
+                    begin = delegate { webBrowser1.DocumentCompleted -= begin; domhelp.BeginDialog(beginName, DateTime.Now); };
+                    webBrowser1.DocumentCompleted += begin;
                     webBrowser1.Navigate("File:///" + getfile.getfilewebpath() + @"/" + clientselectid + ".html");
-                    domhelp.BeginDialog(visitselectname, DateTime.Now);
                 }
                 if (lviSelected != null)
                 {

@@ -348,7 +348,7 @@ namespace SOLTAVEL
         private void showFace()
         {
             string face = new LayerOut(Application.StartupPath + "\\Settings.ini").IniReadValue("appearance", ShareValues.Account + "_faceIcon");
-            string file = faceSelect.faceDir + "\\" + face;
+            string file = Path.Combine(faceSelect.faceDir, face);
             if (face != "" && File.Exists(file))
             {
                 using (Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(file))))

@@ -16,7 +16,7 @@ namespace SOLTAVEL
         }
         ListViewItem selectedItem=null;
 
-       public static  string faceDir = Application.StartupPath + @"\PICTURE\face";
+       public static  string faceDir = Path.Combine(Application.StartupPath, "PICTURE", "face");
 
        public Image SelectedFace=null;
 
@@ -129,7 +129,7 @@ namespace SOLTAVEL
             {
 
 
-                SelectedFace.Save(faceDir + "\\" + selectedItem.SubItems[1].Text + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                SelectedFace.Save(Path.Combine(faceDir, selectedItem.SubItems[1].Text + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
 
                 setFaceIcon(selectedItem.SubItems[1].Text + ".jpg");
 

@@ -21,6 +21,7 @@ namespace Mono.WebKit
         private readonly List<string> history = new List<string>();
         private int current = -1;
         private Document document;
+        private int navigations;
 
         public bool Load(IntPtr handle, int width, int height) { return true; }
         public bool Initialized { get { return true; } }
@@ -106,8 +107,11 @@ namespace Mono.WebKit
         /// </summary>
         private void Load(string uri)
         {
+            // A new navigation drops the one still pending, as a browser does.
+            int navigation = ++navigations;
             SendOrPostCallback load = delegate
             {
+                if (navigation != navigations) return;
                 string html = "";
                 Uri address = new Uri(uri);
                 if (address.IsFile && File.Exists(address.LocalPath))
