@@ -104,7 +104,7 @@ namespace SOLTAVEL
             if ((this.treeView1.SelectedNode != null) && (this.treeView1.SelectedNode.Text != "常用语"))
             {
                 myTreeNode node = (myTreeNode) this.treeView1.SelectedNode;
-                this.treeView1.Nodes.Remove(this.treeView1.SelectedNode);
+                node.Remove();
                 new GeneralClass(int.Parse(node.CID)).Delete();
             }
             else
