@@ -80,6 +80,26 @@ namespace Soltavel.Tests
         }
 
         [Fact]
+        public void TheVisitorListsMenuOpensTheStockPhrases()
+        {
+            SignedIn("agent");
+            using (ClientTalkfrm list = new ClientTalkfrm())
+            {
+                ToolStripItem item = TestEnv.Field<ContextMenuStrip>(list, "contextMenuStrip1").Items.Cast<ToolStripItem>().Single(i => i.Text == "常用语管理");
+                int phrases = -1;
+                using (new Dialogs(DialogResult.OK, form =>
+                {
+                    if (!(form is oftenusefrm)) return false;
+                    phrases = ((TreeView)form.Controls.Find("treeView1", true)[0]).Nodes[0].Nodes.Count;
+                    form.DialogResult = DialogResult.Cancel;
+                    return true;
+                }))
+                    item.PerformClick();
+                Assert.Equal(GeneralClass.GetList(1).Rows.Count, phrases);
+            }
+        }
+
+        [Fact]
         public void CheckPopedomGivesHeldRightsAndAllToAManager()
         {
             ServicerClass agent = SignedIn("agent");

@@ -417,6 +417,8 @@ namespace SOLTAVEL
         public ClientTalkfrm()
         {
             InitializeComponent();
+            // Stock phrase management is offered on the visitor list's right-click menu.
+            this.listView1.ContextMenuStrip.Items.Add(this.常用语管理ToolStripMenuItem);
 
             // Transcripts live here as <callerId>.html, next to a default.html used for visitors
             // without one.
