@@ -171,6 +171,17 @@ namespace Soltavel.Tests
             Assert.True(TestEnv.Field<ToolStripButton>(f.Main, "tranButton").Enabled);
             f.Main.Tranbar = false;
 
+            // The info window, the stock phrases and the face picker open from here.
+            f.Press("webButton");
+            Application.OpenForms.OfType<Webfrm>().Last().Dispose();
+            foreach (string button in new[] { "oftenuseButton", "faceButton" })
+            {
+                Form opened = null;
+                using (new Dialogs(DialogResult.OK, form => { opened = form; form.DialogResult = DialogResult.Cancel; return true; }))
+                    f.Press(button);
+                Assert.IsType(button == "faceButton" ? typeof(faceSelect) : typeof(oftenusefrm), opened);
+            }
+
             // The window registered its hotkey when it loaded.
             Assert.False(WinHotKey.RegisterHotKey(f.Main.Handle, 100, WinHotKey.KeyModifiers.Alt, Keys.Z));
 
@@ -307,6 +318,9 @@ namespace Soltavel.Tests
             Assert.Contains(TestEnv.Field<ListView>(chat, "cardList").Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == "13800000000");
             Assert.Equal("价格页", TestEnv.Field<ListView>(chat, "trackList").Items[0].SubItems[1].Text);
 
+            // The agent acts once the window's transcript has loaded, as a person would.
+            WebBrowser shown = TestEnv.Field<WebBrowser>(chat, "webBrowser1");
+            TestEnv.Pump(() => shown.Document != null);
             chat.Controls.Find("textInput", true)[0].Text = "有的，请下单";
             ((Button)chat.Controls.Find("btnSend", true)[0]).PerformClick();
             Assert.Contains("有的，请下单", TestEnv.Visitor("Read?callerId=" + caller));
@@ -319,6 +333,7 @@ namespace Soltavel.Tests
 
             string sent = Path.Combine(Path.GetTempPath(), "报价.txt");
             File.WriteAllText(sent, "price");
+            TestEnv.Pump(() => shown.Document != null);
             TestEnv.Field<Ellanor.Live.BLL.DomHelp>(chat, "domhelp").SendFileByServicer(dialog, sent);
             TestEnv.Pump(() => TestEnv.Visitor("Read?callerId=" + caller).Contains("文件:报价.txt"));
 

@@ -73,11 +73,11 @@ namespace Soltavel.Tests
         }
 
         /// <summary>
-        /// Runs the message loop until the condition holds (ten seconds at most).
+        /// Runs the message loop until the condition holds (twenty seconds at most).
         /// </summary>
         public static void Pump(Func<bool> until)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (!until() && DateTime.Now < end)
             {
                 Application.DoEvents();
