@@ -440,7 +440,7 @@ namespace SOLTAVEL
             trandialogmenu.Enabled = false;
             initiativemenu.Enabled = false;
 
-            // The image list holds four state icons, indexes 0 to 3, but Offline rows use index 4.
+            // The image list holds four state icons, indexes 0 to 3, but WaitingForOther rows use index 4.
             // Appending a copy of icon 0 gives them the browsing icon.
             Image m = imageList1.Images[0];
             imageList1.Images.Add(m);
