@@ -168,16 +168,24 @@ namespace Soltavel.Tests
             }
         }
 
+        /// <summary>
+        /// The agent's client and the manager's are both logged in, and the client knows it.
+        /// </summary>
+        static void BothOnline(Client client, Peer admin)
+        {
+            client.WaitOnline();
+            admin.Login("2", "admin123");
+            admin.Receive(7);
+            TestEnv.Pump(() => FormAccess.users.find("2") != null && FormAccess.users.find("2").State == 1);
+        }
+
         [Fact]
         public void ColleaguesChatThroughTheServer()
         {
             using (Client client = new Client())
             using (Peer admin = new Peer())
             {
-                client.WaitOnline();
-                admin.Login("2", "admin123");
-                admin.Receive(7);
-                TestEnv.Pump(() => FormAccess.users.find("2") != null && FormAccess.users.find("2").State == 1);
+                BothOnline(client, admin);
 
                 FormSendMsg chat = client.Users.openChat(FormAccess.users.find("2"));
                 Assert.StartsWith("与 王经理(2) 对话", chat.Text);
@@ -197,10 +205,7 @@ namespace Soltavel.Tests
             using (Client client = new Client())
             using (Peer admin = new Peer())
             {
-                client.WaitOnline();
-                admin.Login("2", "admin123");
-                admin.Receive(7);
-                TestEnv.Pump(() => FormAccess.users.find("2") != null && FormAccess.users.find("2").State == 1);
+                BothOnline(client, admin);
 
                 TestEnv.Call(client.Panel, "btnOffline_Click", null, EventArgs.Empty);
                 Assert.StartsWith("3\t0\t", admin.Receive(8));

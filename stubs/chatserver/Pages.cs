@@ -119,8 +119,7 @@ namespace ChatServer
                 return Arrive(req);
             if (page == "order")
             {
-                DataRow c = State.Company.Select("account='" + (req.QueryString["company"] ?? "").Replace("'", "''") + "'").Length > 0
-                    ? State.Company.Select("account='" + req.QueryString["company"].Replace("'", "''") + "'")[0] : null;
+                DataRow c = Company(req.QueryString["company"]);
                 if (c == null)
                     return "error: 公司不存在";
                 DataRow o = State.Add(State.Order, "companyId", c["id"], "title", req.QueryString["title"] ?? "新订单", "content", req.QueryString["content"] ?? "", "time", State.Stamp());
@@ -193,9 +192,8 @@ namespace ChatServer
         /// </summary>
         static string Arrive(HttpListenerRequest req)
         {
-            string company = (req.QueryString["company"] ?? "").Replace("'", "''");
-            DataRow[] companies = State.Company.Select("account='" + company + "'");
-            if (companies.Length == 0)
+            DataRow company = Company(req.QueryString["company"]);
+            if (company == null)
                 return "error: 公司不存在";
             int callerId;
             if (!int.TryParse(req.QueryString["callerId"], out callerId))
@@ -211,10 +209,16 @@ namespace ChatServer
                 "callcount", visits == DBNull.Value ? 1 : (int)visits + 1, "region", req.QueryString["region"] ?? "本地",
                 "calltime", State.Stamp(), "currentpagetitle", req.QueryString["page"] ?? "首页",
                 "callersource", int.Parse(req.QueryString["source"] ?? "1"), "lang", int.Parse(req.QueryString["lang"] ?? "1"),
-                "companyId", companies[0]["id"]);
+                "companyId", company["id"]);
             v["visitannalid"] = v["onlineid"];
             Track(v, req.QueryString["url"]);
             return callerId.ToString();
+        }
+
+        static DataRow Company(string account)
+        {
+            DataRow[] rows = State.Company.Select("account='" + (account ?? "").Replace("'", "''") + "'");
+            return rows.Length == 0 ? null : rows[0];
         }
 
         static void Track(DataRow v, string url)
