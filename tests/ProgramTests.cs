@@ -333,9 +333,21 @@ namespace Soltavel.Tests
 
             string sent = Path.Combine(Path.GetTempPath(), "报价.txt");
             File.WriteAllText(sent, "price");
-            TestEnv.Pump(() => shown.Document != null);
-            TestEnv.Field<Ellanor.Live.BLL.DomHelp>(chat, "domhelp").SendFileByServicer(dialog, sent);
-            TestEnv.Pump(() => TestEnv.Visitor("Read?callerId=" + caller).Contains("文件:报价.txt"));
+            // The file dialog answered as a user does, from its own message: the path typed, then
+            // Open. On Mono the window's Enabled changes around the dialog refresh its browser.
+            using (new Dialogs(DialogResult.OK, form =>
+            {
+                form.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sent;
+                form.BeginInvoke((MethodInvoker)form.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick);
+                return true;
+            }))
+                TestEnv.Field<ToolStripButton>(chat, "fileButton").PerformClick();
+            Assert.Contains("正在传送文件", File.ReadAllText(transcript));
+            TestEnv.Pump(() => File.ReadAllText(transcript).Contains("文件传送成功"));
+            string read = TestEnv.Visitor("Read?callerId=" + caller);
+            Assert.Contains("文件:报价.txt /UploadServer?id=", read);
+            using (WebClient web = new WebClient())
+                Assert.Equal("price", web.DownloadString("http://chat.example" + read.Substring(read.IndexOf("/UploadServer?id=")).Trim()));
 
             TestEnv.Visitor("Order?company=demo&title=" + Uri.EscapeDataString("订单") + "&content=B200");
             TestEnv.Pump(() => f.Main.notifyIcon1.BalloonTipText.Contains("订单: B200"));

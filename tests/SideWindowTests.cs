@@ -135,8 +135,9 @@ namespace Soltavel.Tests
                 TestEnv.Pump(() => browser.Url.AbsolutePath == "/CustomerClient/DialogAnnal/ShowList.aspx");
                 button("goforward").PerformClick();
                 TestEnv.Pump(() => browser.Url.AbsolutePath == "/CustomerClient/CallCardManage/CardList.aspx");
+                string card = browser.Url.ToString();
                 button("first").PerformClick();
-                TestEnv.Pump(() => browser.Url.AbsolutePath == "/CustomerClient/CallCardManage/CardList.aspx" && browser.Url.Query.StartsWith("?temp=") && !browser.CanGoForward);
+                TestEnv.Pump(() => browser.Url.AbsolutePath == "/CustomerClient/CallCardManage/CardList.aspx" && browser.Url.Query.StartsWith("?temp=") && browser.Url.ToString() != card && !browser.CanGoForward);
                 string url = browser.Url.ToString();
                 button("gobar").PerformClick();
                 TestEnv.Pump(() => browser.Url.ToString() == url);

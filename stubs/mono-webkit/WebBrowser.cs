@@ -82,9 +82,14 @@ namespace Mono.WebKit
             Load(history[++current]);
             return true;
         }
+        /// <summary>
+        /// Reads the page again at once. Mono's WebBrowser drops its Document at every Refresh, and
+        /// Mono refreshes a control whenever its window's Enabled changes, as around every modal
+        /// dialog: the document is back as soon as Refresh returns.
+        /// </summary>
         public void Reload()
         {
-            if (current >= 0) Load(history[current]);
+            if (current >= 0) Load(history[current], true);
         }
         public void Reload(ReloadOption option) { Reload(); }
         public void Home() { throw new NotSupportedException(); }
@@ -103,9 +108,9 @@ namespace Mono.WebKit
         }
 
         /// <summary>
-        /// Loads a page later on the UI thread, as a real engine does, raising the load events.
+        /// Loads a page later on the UI thread, as a real engine does, or now, raising the load events.
         /// </summary>
-        private void Load(string uri)
+        private void Load(string uri, bool now = false)
         {
             // A new navigation drops the one still pending, as a browser does.
             int navigation = ++navigations;
@@ -118,7 +123,7 @@ namespace Mono.WebKit
                     html = File.ReadAllText(address.LocalPath, Encoding.UTF8);
                 Show(uri, html);
             };
-            if (ui != null) ui.Post(load, null);
+            if (ui != null && !now) ui.Post(load, null);
             else load(null);
         }
 
