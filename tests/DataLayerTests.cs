@@ -134,21 +134,25 @@ namespace Soltavel.Tests
             int me = TestEnv.SignIn("agent", out session);
             int caller = TestEnv.Arrive("赵六");
             int dialogId = int.Parse(TestEnv.Visitor("Request?callerId=" + caller));
+
+            // Said while the dialog waits: not his yet, then his on the first poll after he takes it.
+            DateTime newTime;
+            UploadFile[] files;
+            bool more;
+            DataSet all;
+            TestEnv.Visitor("Say?callerId=" + caller + "&text=" + Uri.EscapeDataString("有人吗"));
+            DataTable table = new Poll().GetListByServicer(me, DateTime.Now.AddSeconds(-1), session, out newTime, out files, out more, out all);
+            Assert.Empty(table.Select("dialogid=" + dialogId));
             new Dialog(dialogId).TakeOver(me);
 
-            DateTime start = DateTime.Now.AddSeconds(-1);
             TestEnv.Visitor("Say?callerId=" + caller + "&text=" + Uri.EscapeDataString("你好，在吗？"));
             using (WebClient web = new WebClient())
                 web.UploadData("http://chat.example/Visitor/SendFile?callerId=" + caller + "&name=order.txt", new byte[] { 1, 2, 3 });
             TestEnv.Visitor("Order?company=demo&title=" + Uri.EscapeDataString("新订单") + "&content=A100");
 
-            DateTime newTime;
-            UploadFile[] files;
-            bool more;
-            DataSet all;
-            DataTable table = new Poll().GetListByServicer(me, start, session, out newTime, out files, out more, out all);
+            table = new Poll().GetListByServicer(me, newTime, session, out newTime, out files, out more, out all);
             Assert.True(more);
-            Assert.Equal("你好，在吗？", table.Select("dialogid=" + dialogId).Single()["content"]);
+            Assert.Equal(new[] { "有人吗", "你好，在吗？" }, table.Select("dialogid=" + dialogId).Select(m => (string)m["content"]));
             UploadFile file = files.Single(f => f.DialogId == dialogId);
             Assert.Equal("order.txt", file.FileName);
             Assert.Equal(3, file.FileLength);

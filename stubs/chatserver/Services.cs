@@ -209,6 +209,8 @@ namespace ChatServer
 
         internal static void Assign(DataRow dialog, int servicerId)
         {
+            if ((int)dialog["servicerId"] == 0)
+                dialog["takenTime"] = State.Stamp();
             dialog["servicerId"] = servicerId;
             DataRow v = State.VisitorByCaller((int)dialog["callerId"]);
             if (v != null && (int)v["DialogId"] == (int)dialog["id"])
@@ -358,9 +360,12 @@ namespace ChatServer
                 string mine = "servicerId=" + servicerId + " and isStop=false";
                 foreach (DataRow d in State.Dialog.Select(mine))
                 {
-                    foreach (DataRow m in State.Message.Select("dialogId=" + d["id"] + " and isServicerSend=false and sendTime>" + since, "id"))
+                    // The first poll after a servicer took a waiting dialog over gives him all that
+                    // the visitor said and sent while it waited; later polls only what is newer.
+                    bool taken = d["takenTime"] is DateTime && (DateTime)d["takenTime"] > preTime;
+                    foreach (DataRow m in State.Message.Select("dialogId=" + d["id"] + " and isServicerSend=false" + (taken ? "" : " and sendTime>" + since), "id"))
                         messages.Rows.Add(m["id"], m["dialogId"], m["content"], m["sendTime"]);
-                    foreach (DataRow f in State.File.Select("dialogId=" + d["id"] + " and fromCaller=true and time>" + since, "id"))
+                    foreach (DataRow f in State.File.Select("dialogId=" + d["id"] + " and fromCaller=true" + (taken ? "" : " and time>" + since), "id"))
                         fileTable.ImportRow(f);
                 }
                 files = new UploadFile[fileTable.Rows.Count];

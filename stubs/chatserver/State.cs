@@ -29,7 +29,8 @@ namespace ChatServer
                 "callcount", typeof(int), "region", typeof(string), "calltime", typeof(DateTime), "currentpagetitle", typeof(string),
                 "callersource", typeof(int), "lang", typeof(int), "companyId", typeof(int));
             Dialog = Table("dialog", "id", typeof(int), "companyId", typeof(int), "callerId", typeof(int), "servicerId", typeof(int),
-                "beginTime", typeof(DateTime), "endTime", typeof(DateTime), "isStop", typeof(bool), "sourceType", typeof(int));
+                "beginTime", typeof(DateTime), "endTime", typeof(DateTime), "isStop", typeof(bool), "sourceType", typeof(int),
+                "takenTime", typeof(DateTime));
             Message = Table("message", "id", typeof(int), "dialogId", typeof(int), "content", typeof(string), "sendTime", typeof(DateTime),
                 "isServicerSend", typeof(bool));
             Staple = Table("staple", "id", typeof(int), "companyId", typeof(int), "title", typeof(string), "msg", typeof(string));
