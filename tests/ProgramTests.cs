@@ -363,7 +363,7 @@ namespace Soltavel.Tests
         {
             ToolStripStatusLabel state = TestEnv.Field<ToolStripStatusLabel>(f.Main, "stateLabel");
             Assert.Equal("在线", state.Text);
-            Process.Start("pkill", "-f ChatServer.exe").WaitForExit();
+            Process.GetProcessById(int.Parse(File.ReadAllText(TestEnv.ChatServerPidFile))).Kill();
             TestEnv.Pump(() => state.Text == "离线");
             TestEnv.StartChatServer();
             TestEnv.Pump(() => state.Text == "在线");

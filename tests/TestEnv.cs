@@ -147,6 +147,11 @@ namespace Soltavel.Tests
         }
 
         /// <summary>
+        /// Where .ci/run and StartChatServer keep the process id of the chat service they started.
+        /// </summary>
+        public const string ChatServerPidFile = "/tmp/chatserver.pid";
+
+        /// <summary>
         /// Starts the chat service stand-in, as .ci/run does, and waits until it answers.
         /// </summary>
         public static void StartChatServer()
@@ -154,7 +159,7 @@ namespace Soltavel.Tests
             string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/chatserver/bin/ChatServer.exe"));
             System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("/bin/sh", "-c 'exec mono \"" + exe + "\" >> /tmp/chatserver.log 2>&1'");
             start.UseShellExecute = false;
-            System.Diagnostics.Process.Start(start);
+            File.WriteAllText(ChatServerPidFile, System.Diagnostics.Process.Start(start).Id.ToString());
             Pump(() =>
             {
                 try { Visitor("Ping"); return true; }
