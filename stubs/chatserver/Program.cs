@@ -51,6 +51,9 @@ namespace ChatServer
         static void Handle(object state)
         {
             HttpListenerContext context = (HttpListenerContext)state;
+            // Mono's listener drops an idle kept-alive connection after 15 seconds, while Mono's
+            // client may reuse it for up to 100: each answer closes its connection instead.
+            context.Response.KeepAlive = false;
             try
             {
                 if (!Pages.Handle(context))
