@@ -58,6 +58,32 @@ namespace Soltavel.Tests
                 Assert.True(old >= 0 && begin > old && reply > begin && question > reply && notice > question, html);
                 Assert.Contains("李客服 于 " + time.ToString("G") + " 说:", html);
                 Assert.Contains("id=\"FileCancelBtn_7\"", html);
+
+                // What a visitor types, his name and his file's name show as text.
+                help.SendMsgByCaller("<i>王</i>", "<script>alert(1)</script>\r\n谢谢", time);
+                help.EndDialog("<i>王</i>", time);
+                help.SendFileByCaller("<i>王</i>", 9, "<b>.txt", 10);
+                TestEnv.Pump(() => loads == 3);
+                html = File.ReadAllText(file, Encoding.UTF8);
+                Assert.Contains("&lt;script&gt;alert(1)&lt;/script&gt;<br>谢谢", html);
+                Assert.Contains("访客&lt;i&gt;王&lt;/i&gt;给您传送了一个文件", html);
+                Assert.Contains("&quot;&lt;b&gt;.txt&quot;", html);
+                Assert.Contains("与访客 &lt;i&gt;王&lt;/i&gt; 的对话结束于", html);
+                Assert.DoesNotContain("<script>", html);
+                Assert.DoesNotContain("<i>", html);
+            }
+        }
+
+        [Fact]
+        public void APageWithoutAPathTakesTheDialog()
+        {
+            TestEnv.UseWinForms();
+            using (WebBrowser browser = new WebBrowser())
+            {
+                DomHelp help = new DomHelp(browser, "http://chat.example");
+                TestEnv.Load(browser, "about:blank");
+                help.SendMsgByCaller("张三", "在吗", DateTime.Now, 123456);
+                Assert.Contains("在吗", browser.Document.Body.InnerHtml);
             }
         }
 

@@ -46,6 +46,10 @@ namespace Soltavel.Tests
             // A short key is padded with zeros and a long one cut to 16 characters.
             Assert.Equal("客服 servicer", Security.DESDecrypt(enc, "key0000000000000"));
             Assert.Equal("x", Security.DESDecrypt(Security.DESEncrypt("x", "1234567890abcdefXYZ"), "1234567890abcdef"));
+
+            // One byte a character while each fits in one; Chinese text gives its UTF-8 bytes.
+            Assert.Equal(new byte[] { 0x6B, 0xE9 }, Security.StringToBytes("k\u00E9"));
+            Assert.Equal(Encoding.UTF8.GetBytes("密码"), Security.StringToBytes("密码"));
         }
 
         [Fact]
@@ -56,6 +60,12 @@ namespace Soltavel.Tests
             Assert.Equal("45秒", DateTimeAction.SpanToCn(t, t.AddSeconds(45)));
             Assert.Equal("1分0秒", DateTimeAction.SpanToCn(t, t.AddSeconds(60)));
             Assert.Equal("1小时0分0秒", DateTimeAction.SpanToCn(t, t.AddHours(1)));
+        }
+
+        [Fact]
+        public void JavaScriptFormatWritesTheDateWithSlashes()
+        {
+            Assert.Equal("2026/01/02 08:05:09 007", DateTimeAction.JavaScriptFormat(new DateTime(2026, 1, 2, 8, 5, 9, 7)));
         }
 
         [Fact]
@@ -106,6 +116,7 @@ namespace Soltavel.Tests
                 Client.Open("list.aspx", "win", 300, 200, new ClientOpenParam(true));
                 Client.Open("card.aspx", 100, 50);
                 Client.Confirm("删除?", "a()", "b()");
+                Client.Alert("it's\r\nok");
             }
             finally
             {
@@ -116,6 +127,7 @@ namespace Soltavel.Tests
             Assert.Contains("window.open('list.aspx','win','width=300,height=200,menubar=yes,directories=yes,location=yes,resizable=yes,scrollbars=yes,status=yes,toolbar=yes');", output);
             Assert.Contains("window.open('card.aspx','_blank','width=100,height=50,menubar=no,directories=no,location=no,resizable=no,scrollbars=no,status=no,toolbar=no');", output);
             Assert.Contains("if(confirm('删除?')){a()}else{b()}", output);
+            Assert.Contains("alert('it\\u0027s\\r\\nok');", output);
         }
 
         [Fact]

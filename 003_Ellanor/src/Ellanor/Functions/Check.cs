@@ -87,7 +87,7 @@ namespace Ellanor.Functions
         /// <param name="mailAddress">邮箱地址</param>
         public static bool IsEmail(string mailAddress)
         {
-            Regex regex = new Regex(@"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+            Regex regex = new Regex(@"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
             return regex.IsMatch(mailAddress);
         }
     }

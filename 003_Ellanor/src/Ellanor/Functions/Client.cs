@@ -37,7 +37,7 @@ namespace Ellanor.Functions
 		/// <param name="message">消息</param>
 		public static void Alert(string message)
 		{
-			Output("alert('"+message+"');");
+			Output("alert('"+HttpUtility.JavaScriptStringEncode(message)+"');");
 		}
 
 		/// <summary>
@@ -48,7 +48,7 @@ namespace Ellanor.Functions
 		/// <param name="scriptOfFalse">选择否定后执行代码</param>
 		public static void Confirm(string message,string scriptOfTrue,string scriptOfFalse)
 		{
-			Output(string.Format(@"if(confirm('{0}')){{{1}}}else{{{2}}}",message,scriptOfTrue,scriptOfFalse));
+			Output(string.Format(@"if(confirm('{0}')){{{1}}}else{{{2}}}",HttpUtility.JavaScriptStringEncode(message),scriptOfTrue,scriptOfFalse));
 		}
 
 		/// <summary>

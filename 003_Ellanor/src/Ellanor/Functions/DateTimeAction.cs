@@ -40,7 +40,7 @@ namespace Ellanor.Functions
 		/// </summary>
 		public static string JavaScriptFormat(DateTime time)
 		{
-			return time.ToString("yyyy\\/MM-\\/dd HH:mm:ss fff");
+			return time.ToString("yyyy\\/MM\\/dd HH:mm:ss fff");
 		}
 	}
 }

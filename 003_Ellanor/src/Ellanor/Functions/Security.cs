@@ -86,7 +86,11 @@ namespace Ellanor.Functions
 			char[] cs=str.ToCharArray();
 			byte[] buff=new byte[cs.Length];
 			for(int i=0;i<cs.Length;i++)
+			{
+				//单字节放不下的字符(如中文),整串按UTF8编码
+				if(cs[i]>255) return Encoding.UTF8.GetBytes(str);
 				buff[i]=Convert.ToByte(cs[i]);
+			}
 			return buff;
 		}
 	}

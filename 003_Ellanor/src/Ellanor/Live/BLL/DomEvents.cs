@@ -183,7 +183,7 @@ namespace Ellanor.Live.BLL
             {
                 EventItem item = (EventItem)events[i];
                 if (item.ElementId == elemId && item.Type == eventType)
-                    events.RemoveAt(i);
+                    events.RemoveAt(i--);
             }
         }
         //全局Files和ObjectPull成对添加:将一个文档的路径和对应的文档事件处理池添加到全局集合

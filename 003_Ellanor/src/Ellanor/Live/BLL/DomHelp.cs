@@ -58,7 +58,7 @@ namespace Ellanor.Live.BLL
             else
             {
                 int blackslashIndex = url.LastIndexOf(":/");
-                int htmlIndex = url.LastIndexOf("/", blackslashIndex);
+                int htmlIndex = blackslashIndex > -1 ? url.LastIndexOf("/", blackslashIndex) : -1;
                 if (htmlIndex > -1)
                 {
                     url = url.Substring(htmlIndex+1);
@@ -87,7 +87,7 @@ namespace Ellanor.Live.BLL
         private void cMsgTip(String callerName, DateTime sendTime)
         {
             HtmlElement b = browser.Document.CreateElement("B");
-            b.InnerHtml = "<font size=3 color='" + CALLER_TIP_COLOR + "'>访客" + callerName + " 于 " + sendTime.ToString("G") + " 说:<br>";
+            b.InnerHtml = "<font size=3 color='" + CALLER_TIP_COLOR + "'>访客" + HttpUtility.HtmlEncode(callerName) + " 于 " + sendTime.ToString("G") + " 说:<br>";
             dom.Body.AppendChild(b);
         }
         //输出客服消息的抬头
@@ -110,13 +110,13 @@ namespace Ellanor.Live.BLL
         //系统提示: "与访客【XXXX】的对话开始于XXXXXX"
         public void BeginDialog(String callerName, DateTime thisTime)
         {
-            sysTip("与访客 " + callerName + " 的对话开始于" + thisTime.ToString());
+            sysTip("与访客 " + HttpUtility.HtmlEncode(callerName) + " 的对话开始于" + thisTime.ToString());
             SaveHtmlToFile();
         }
         //系统提示: "与访客【XXXX】的对话结束于XXXXXX"
         public void EndDialog(String callerName, DateTime thisTime)
         {
-            sysTip("与访客 " + callerName + " 的对话结束于" + thisTime.ToString()+"<br>");
+            sysTip("与访客 " + HttpUtility.HtmlEncode(callerName) + " 的对话结束于" + thisTime.ToString()+"<br>");
             SaveHtmlToFile();
         }
         //客服发言
@@ -157,7 +157,7 @@ namespace Ellanor.Live.BLL
 
             //创建font元素
             HtmlElement fontElem = browser.Document.CreateElement("font");
-            fontElem.InnerHtml = msg;
+            fontElem.InnerHtml = StringAction.TextToHtml(msg);
             dom.Body.AppendChild(fontElem);
             newline();
             SaveHtmlToFile();
@@ -170,7 +170,7 @@ namespace Ellanor.Live.BLL
 
             //创建font元素
             HtmlElement fontElem = browser.Document.CreateElement("font");
-            fontElem.InnerHtml = msg;
+            fontElem.InnerHtml = StringAction.TextToHtml(msg);
             dom.Body.AppendChild(fontElem);
             newline();
         }
@@ -184,7 +184,7 @@ namespace Ellanor.Live.BLL
                 HtmlElement fileMsg = browser.Document.CreateElement("font");
                 fileMsg.SetAttribute("size", "4");
                 fileMsg.SetAttribute("id", "File_" + fileId);
-                fileMsg.InnerHtml = "访客" + callerName + "给您传送了一个文件<a target='_blank' href='" + DOWNLOADFILE_URL + "?id=" + fileId + "'>&quot;" + fileName + "&quot;</a>，您可以";
+                fileMsg.InnerHtml = "访客" + HttpUtility.HtmlEncode(callerName) + "给您传送了一个文件<a target='_blank' href='" + DOWNLOADFILE_URL + "?id=" + fileId + "'>&quot;" + HttpUtility.HtmlEncode(fileName) + "&quot;</a>，您可以";
 
                 HtmlElement cancel = dom.CreateElement("font");
                 cancel.SetAttribute("id", "FileCancelBtn_" + fileId);
@@ -209,7 +209,7 @@ namespace Ellanor.Live.BLL
             HtmlElement fileMsg = browser.Document.CreateElement("font");
             fileMsg.SetAttribute("size", "4");
             fileMsg.SetAttribute("id", "File_"+fileId);
-            fileMsg.InnerHtml = "访客" + callerName + "给您传送了一个文件<a target='_blank' href='"+DOWNLOADFILE_URL+"?id="+fileId+"'>&quot;"+fileName+"&quot;</a>，您可以";
+            fileMsg.InnerHtml = "访客" + HttpUtility.HtmlEncode(callerName) + "给您传送了一个文件<a target='_blank' href='"+DOWNLOADFILE_URL+"?id="+fileId+"'>&quot;"+HttpUtility.HtmlEncode(fileName)+"&quot;</a>，您可以";
 
             HtmlElement cancel = dom.CreateElement("font");
             cancel.SetAttribute("id", "FileCancelBtn_"+fileId);
@@ -282,6 +282,7 @@ namespace Ellanor.Live.BLL
         {
             WebClient client = (WebClient)sender;
             String temp = client.QueryString["temp"];
+            client.Dispose();
 
             HtmlElement fileMsg = dom.GetElementById("File_" + temp);
             if (fileMsg == null || temp == "")
