@@ -334,6 +334,8 @@ namespace Soltavel.Tests
             user.State = 1;
             Assert.Equal(1, dep.onLineUserCount);
             Assert.Equal(1, user.Node.ImageIndex);
+            user.State = 5;
+            Assert.Equal(1, dep.onLineUserCount);
             user.State = 0;
             Assert.Equal(0, dep.onLineUserCount);
             Assert.Equal("李客服(离线)", user.Node.Text);

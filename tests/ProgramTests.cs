@@ -171,6 +171,13 @@ namespace Soltavel.Tests
             Assert.True(TestEnv.Field<ToolStripButton>(f.Main, "tranButton").Enabled);
             f.Main.Tranbar = false;
 
+            // Closing the colleagues' panel only hides it.
+            FormServicerMain panel = TestEnv.Field<FormServicerMain>(f.Main, "servicerMain");
+            panel.Close();
+            Assert.False(panel.IsDisposed);
+            Assert.False(panel.Visible);
+            panel.Show();
+
             // The info window, the stock phrases and the face picker open from here.
             f.Press("webButton");
             Application.OpenForms.OfType<Webfrm>().Last().Dispose();
@@ -210,6 +217,11 @@ namespace Soltavel.Tests
             row = f.WaitRow(caller, r => r.StateImageIndex == 1);
             Assert.Equal(Color.Violet, row.BackColor);
             Assert.Equal("有访客要求对话!!", f.Main.notifyIcon1.BalloonTipText);
+            // The request is told once, not again at every poll while the visitor waits.
+            f.Main.notifyIcon1.BalloonTipText = "";
+            DateTime polls = DateTime.Now.AddSeconds(5);
+            TestEnv.Pump(() => DateTime.Now > polls);
+            Assert.Equal("", f.Main.notifyIcon1.BalloonTipText);
 
             int later = TestEnv.Arrive("访客乙");
             f.WaitRow(later, r => true);
@@ -289,11 +301,31 @@ namespace Soltavel.Tests
             BrineDor.LiveServicesDialogTransInvite.DialogTransInvite1 ask = new BrineDor.LiveServicesDialogTransInvite.DialogTransInvite1();
             ask.dialogId = other;
             ask.toServicerId = 3;
-            using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
+            // While the question waits, the list goes on: it is answered once a visitor who
+            // arrived meanwhile shows.
+            string selected = Path.Combine(TestEnv.StartupPath, "chat", d + ".html");
+            string kept = File.ReadAllText(selected);
+            int g = 0;
+            string asked = null;
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
             {
+                answer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+                    if (box == null) return;
+                    asked = TestEnv.Field<string>(box, "msgbox_text");
+                    if (g == 0) g = TestEnv.Arrive("访客辛");
+                    else if (f.Row(g) != null) box.DialogResult = DialogResult.Yes;
+                };
+                answer.Start();
                 Assert.True(Proxy<BrineDor.LiveServicesDialogTransInvite.DialogTransInvite>(admin).Create(ask));
-                TestEnv.Pump(() => dialogs.Texts.Contains("是否接受对话？") && ProgramFixture.ServerStatus(3, e) == 4);
+                TestEnv.Pump(() => g != 0 && f.Row(g) != null && ProgramFixture.ServerStatus(3, e) == 4);
             }
+            Assert.Equal("是否接受对话？", asked);
+            // The dialog's own transcript begins; the selected visitor's stays as it was.
+            string taken = Path.Combine(TestEnv.StartupPath, "chat", e + ".html");
+            TestEnv.Pump(() => File.Exists(taken) && File.ReadAllText(taken).Contains("与访客 " + e + " 的对话开始于"));
+            Assert.Equal(kept, File.ReadAllText(selected));
         }
 
         [Fact]
@@ -365,9 +397,14 @@ namespace Soltavel.Tests
             Assert.Equal("在线", state.Text);
             Process.GetProcessById(int.Parse(File.ReadAllText(TestEnv.ChatServerPidFile))).Kill();
             TestEnv.Pump(() => state.Text == "离线");
+            // As a window whose first list could not be fetched (no table, no rows): the first
+            // list that comes is shown.
+            typeof(ClientTalkfrm).GetField("clientdetailtable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(f.List, null);
+            f.Visitors.Items.Clear();
             TestEnv.StartChatServer();
             TestEnv.Pump(() => state.Text == "在线");
             Assert.Equal("陌客(Soltavel)", f.Main.notifyIcon1.Text);
+            f.WaitRow(TestEnv.Arrive("访客壬"), r => r.SubItems["callerName"].Text == "访客壬");
         }
     }
 }

@@ -71,11 +71,26 @@ namespace Soltavel.Tests
                 TestEnv.Pump(() => dialogs.Texts.Count == 3);
                 Assert.Equal("价格已更新", GeneralClass.GetList(1).Select("id=" + row["id"]).Single()["msg"]);
 
+                // An edit left for the root can't be saved onto it.
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<myTreeNode>().Single(n => n.CID == row["id"].ToString());
+                button("editbutton").PerformClick();
                 tree.SelectedNode = tree.Nodes[0];
+                Assert.False(button("savebutton").Enabled);
+
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<myTreeNode>().Single(n => n.CID == row["id"].ToString());
                 button("delbutton").PerformClick();
                 Assert.Empty(GeneralClass.GetList(1).Select("id=" + row["id"]));
                 Assert.DoesNotContain(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == title);
+
+                // A new phrase saved as it is added holds its own text, not the last selected one's.
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "问候");
+                tree.SelectedNode = tree.Nodes[0];
+                button("addbutton").PerformClick();
+                button("savebutton").PerformClick();
+                TestEnv.Pump(() => dialogs.Texts.Count == 4);
+                DataRow added = GeneralClass.GetList(1).Select("title='新建语句'").Single();
+                Assert.Equal("", added["msg"]);
+                new GeneralClass(int.Parse(added["id"].ToString())).Delete();
             }
         }
 
@@ -190,9 +205,12 @@ namespace Soltavel.Tests
             bool lan = NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
             if (lan)
             {
-                // Then the public host is pinged, which cannot be resolved here.
-                Assert.ThrowsAny<Exception>(() => net.checknetstat());
-                Assert.Equal("采用网卡上网。", net.info);
+                // Then the public host is pinged, which cannot be resolved here: it counts as
+                // unreachable, and the report goes on.
+                net.checknetstat();
+                Assert.StartsWith("采用网卡上网。\r\n", net.info);
+                Assert.False(net.internetstat);
+                Assert.Contains("Ping耗时:", net.info);
                 Assert.True(net.netstat);
             }
             else
@@ -227,7 +245,7 @@ namespace Soltavel.Tests
             /// </summary>
             public int[] InkRows()
             {
-                using (Bitmap bitmap = new Bitmap(Width, Height))
+                using (Bitmap bitmap = new Bitmap(Math.Max(Width, 1), Height))
                 {
                     using (Graphics g = Graphics.FromImage(bitmap))
                     {
@@ -258,6 +276,15 @@ namespace Soltavel.Tests
             int[] apart = paint(30);
             Assert.True(close.Last() - close.First() > 20, "the text wraps to more than one line");
             Assert.True(apart.Last() - close.Last() >= 30, "lines are LineDistance further apart");
+
+            // Laid out to no width, it paints nothing and doesn't fail.
+            using (PaintedLabel label = new PaintedLabel())
+            {
+                label.AutoSize = false;
+                label.Size = new Size(0, 20);
+                label.Text = "W";
+                Assert.Empty(label.InkRows());
+            }
         }
     }
 }

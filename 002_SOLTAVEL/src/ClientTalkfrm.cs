@@ -920,7 +920,10 @@ namespace SOLTAVEL
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                errlogRecord("RefreshCallerList" + e.Source + "1|" + e.Message);
+            }
             finally
             {
                 System.Threading.Monitor.Exit(updateOnlineListLock);
@@ -1049,7 +1052,7 @@ namespace SOLTAVEL
             {
                 for (int i = 0; i < this.listView1.Items.Count; i++)
                 {
-                    if (this.listView1.Items[i].SubItems["callerId"].Text == did && did != dialogselectid)
+                    if (this.listView1.Items[i].SubItems["DialogId"].Text == did && did != dialogselectid)
                     {
                         this.listView1.Items[i].BackColor = Color.Red;
                     }
@@ -1107,8 +1110,14 @@ namespace SOLTAVEL
         /// </summary>
         public void tranDialog(System.Data.DataTable table)
         {
-            // Asks once per transfer request. A failed Transform ends the loop, so later requests
-            // in the same table are not offered.
+            // Asks once per transfer request, on the UI thread: the poll thread hands the table on
+            // and goes on without waiting for the answer. A failed Transform ends the loop, so
+            // later requests in the same table are not offered.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new updatemsg(tranDialog), new object[] { table });
+                return;
+            }
             DialogResult aa = DialogResult.None;
             for (int i = 0; i < table.Rows.Count; i++)
             {
@@ -1134,7 +1143,7 @@ namespace SOLTAVEL
                     }
                     GetFilePathClass getfile = new GetFilePathClass();
                     //html记录
-                    sw = new StreamWriter(filepath + "\\" + clientselectid + ".html");
+                    sw = new StreamWriter(filepath + "\\" + cid + ".html");
                     sw.Close();
 
                     if (visitselectname == "")
@@ -1142,12 +1151,15 @@ namespace SOLTAVEL
                         visitselectname = "访客" + clientselectid;
                     }
 
-                    webBrowser1.Navigate("File:///" + getfile.getfilewebpath() + @"/" + clientselectid + ".html");
+                    webBrowser1.Navigate("File:///" + getfile.getfilewebpath() + @"/" + cid + ".html");
                     DateTime now = DateTime.Now;
                     if (webBrowser1 != null)
                     {
                         selectTrancolumn(cid.ToString());
-                        selecttranweb(cid.ToString(), now);
+                        // The begin marker goes into the new transcript once it has loaded.
+                        WebBrowserDocumentCompletedEventHandler begin = null;
+                        begin = delegate { webBrowser1.DocumentCompleted -= begin; selecttranweb(cid.ToString(), now); };
+                        webBrowser1.DocumentCompleted += begin;
                     }
                 }
             }
@@ -2152,7 +2164,12 @@ namespace SOLTAVEL
                 System.Threading.Monitor.Enter(updateOnlineListLock);
                 CustomerCompany cus = new CustomerCompany(ShareValues.CommpanyID);
                 DataTable m = cus.GetOnlineListByCompany(ShareValues.UserID);
-                if (m.Rows.Count > 0 || clientdetailtable.Rows.Count > 0)
+                // Without a first list (Form_Load's fetch failed), this one is bound as the first.
+                if (clientdetailtable == null)
+                {
+                    this.Invoke(new updatemsg(DataBind), new Object[] { m });
+                }
+                else if (m.Rows.Count > 0 || clientdetailtable.Rows.Count > 0)
                 {
                     isInOrOut(m);
                 }
@@ -2215,7 +2232,7 @@ namespace SOLTAVEL
                             {
                                 listView1.BeginUpdate();
                                 DataRow dtRow = newTable.NewRow();
-                                if (clientdetailtable.Rows[n]["status"] != dbTable.Rows[m]["status"])
+                                if (!clientdetailtable.Rows[n]["status"].Equals(dbTable.Rows[m]["status"]))
                                 {
                                     switch ((DialogStatus)dbTable.Rows[m]["status"])
                                     {
@@ -2396,7 +2413,7 @@ namespace SOLTAVEL
 
                                         int n1 = listView1.Items[code].Index;
                                         GetFilePathClass getfile = new GetFilePathClass();
-                                        Ellanor.Live.BLL.DomEvents.Remove(@"File:///" + getfile.getfilewebpath() + @"/" + clientselectid + ".html");
+                                        Ellanor.Live.BLL.DomEvents.Remove(@"File:///" + getfile.getfilewebpath() + @"/" + clientdetailtable.Rows[n]["callerid"].ToString().Trim() + ".html");
                                         listView1.Items.RemoveAt(n1);                                        
                                     }
                                 }
@@ -2429,7 +2446,7 @@ namespace SOLTAVEL
 
                                 msgarr.Remove(aa);
                                 GetFilePathClass getfile = new GetFilePathClass();
-                                Ellanor.Live.BLL.DomEvents.Remove(@"File:///" + getfile.getfilewebpath() + @"/" + clientselectid + ".html");
+                                Ellanor.Live.BLL.DomEvents.Remove(@"File:///" + getfile.getfilewebpath() + @"/" + clientdetailtable.Rows[n]["callerid"].ToString().Trim() + ".html");
                                 ShareValues.CurrentVisitCount--;
                                
                                 int n1 = listView1.Items[code].Index;

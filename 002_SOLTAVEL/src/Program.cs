@@ -13,9 +13,9 @@ namespace SOLTAVEL
         [STAThread]
         static void Main()
         {
-            // Anything thrown during startup, login or the main window's run is logged below and
-            // the process then exits; the handlers registered here catch only what escapes
-            // elsewhere.
+            // Anything thrown during startup is logged below and the process then exits (a throw
+            // during login or the main window's run is logged in the loop); the handlers
+            // registered here catch only what escapes elsewhere.
             try
             {
                 //捕获窗体线程异常
@@ -45,9 +45,9 @@ namespace SOLTAVEL
 
                 //登陆系统
                 bool bLogin = false;
-                // A throw while building the login form or running the main window retries from a
-                // fresh login, up to three times; a normal close or a cancelled login ends the
-                // loop.
+                // A throw while building the login form or running the main window is logged and
+                // retries from a fresh login, up to three times; a normal close or a cancelled login
+                // ends the loop.
                 for (int i = 0; i < 3; i++)
                 {
                     try
@@ -79,8 +79,10 @@ namespace SOLTAVEL
                         }
                         break;
                     }
-                    catch
-                    { }
+                    catch (Exception ex)
+                    {
+                        writeLog("登录或主窗口异常：" + DateTime.Now.ToString() + "\r\n" + ex.ToString());
+                    }
                 }
             }
             catch (Exception ex)

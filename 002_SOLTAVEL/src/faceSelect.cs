@@ -80,6 +80,7 @@ namespace SOLTAVEL
                 }
 
             }
+            rr.Close();
 
               
 

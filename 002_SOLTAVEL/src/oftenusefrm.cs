@@ -52,7 +52,7 @@ namespace SOLTAVEL
 
         /// <summary>
         /// The new node gets no CID. It exists only in the tree until Save creates the record and
-        /// reloads the list.
+        /// reloads the list. It is selected, so the fields that Save reads hold its text.
         /// </summary>
         private void addbutton_Click(object sender, EventArgs e)
         {
@@ -65,6 +65,7 @@ namespace SOLTAVEL
             node.Checked = true;
             node.ImageIndex = 0;
             this.treeView1.Nodes[0].Nodes.Add(node);
+            this.treeView1.SelectedNode = node;
             this.delbutton.Enabled = false;
             this.editbutton.Enabled = false;
         }
@@ -367,9 +368,10 @@ namespace SOLTAVEL
         {
             this.cid = ((myTreeNode) this.treeView1.SelectedNode).CID;
             // The root cannot be edited or deleted, only added to, so its detail fields are
-            // hidden.
+            // hidden, and an edit begun on a phrase cannot be saved onto it.
             if (this.cid == "00")
             {
+                if (this.operatestatus == "edit") this.savebutton.Enabled = false;
                 this.addbutton.Enabled = true;
                 this.editbutton.Enabled = false;
                 this.delbutton.Enabled = false;

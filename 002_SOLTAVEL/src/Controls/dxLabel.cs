@@ -54,7 +54,7 @@ namespace SOLTAVEL.Controls
                 {
                     text = s;
                     textSize = g.MeasureString(text, this.Font);
-                    stringCount = Convert.ToInt16(textSize.Width / this.Width) + 1;
+                    stringCount = (int)(textSize.Width / this.Width) + 1;
                     // The outer loop may run once per character, enough even when every wrapped
                     // line holds a single character.
                     stringCount = text.Length;
@@ -66,10 +66,10 @@ namespace SOLTAVEL.Controls
                             string txtA = text.Substring(0, j);
                             string txtB = text.Substring(0, j + 1);
                             // Finds the longest prefix that fits: j is the first length whose next
-                            // character would overflow the width.
+                            // character would overflow the width. A line holds at least one character.
                             if (g.MeasureString(txtA, this.Font).Width <= this.Width && g.MeasureString(txtB, this.Font).Width > this.Width)
                             {
-                                c = j;
+                                c = j == 0 ? 1 : j;
                                 break;
                             }
                         }
@@ -92,6 +92,8 @@ namespace SOLTAVEL.Controls
                         yy += textSize.Height + LineDistance;
                     }
                 }
+                fontBrush.Dispose();
+                format.Dispose();
             }
         }
 

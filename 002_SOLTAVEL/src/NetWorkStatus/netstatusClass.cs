@@ -51,6 +51,7 @@ namespace NetWorkStatus
             }
             else
             {
+                this.info = "";
                 if ((flag & INTERNET_CONNECTION_MODEM) != 0)
                     this.info = "采用调治解调器上网。";
                  else if ((flag & INTERNET_CONNECTION_LAN) != 0)
@@ -87,7 +88,7 @@ namespace NetWorkStatus
 
         /// <summary>
         /// Returns true only for an IPStatus.Success reply; a host name that cannot be resolved
-        /// makes Send throw rather than return false.
+        /// counts as unreachable.
         /// </summary>
         public bool Ping(string ip)
         {
@@ -99,7 +100,19 @@ namespace NetWorkStatus
             string data = "Test Data!";
             byte[] buffer = System.Text.Encoding.ASCII.GetBytes(data);
             int timeout = 1000;
-            System.Net.NetworkInformation.PingReply reply = p.Send(ip, timeout, buffer, options);
+            System.Net.NetworkInformation.PingReply reply;
+            try
+            {
+                reply = p.Send(ip, timeout, buffer, options);
+            }
+            catch (System.Net.NetworkInformation.PingException)
+            {
+                return false;
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+                return false;
+            }
             if (reply.Status == System.Net.NetworkInformation.IPStatus.Success)
             {
                 return true;

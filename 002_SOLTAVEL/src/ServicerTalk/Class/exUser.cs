@@ -80,8 +80,8 @@ namespace SOLTAVEL.ServicerTalk.Class
 
         #region 事件处理
         /// <summary>
-        /// State 0 is offline and any other value counts as online. Each event moves the
-        /// department's online count by exactly one.
+        /// State 0 is offline and any other value counts as online. Going online or offline moves
+        /// the department's online count by exactly one; a change between online states keeps it.
         /// </summary>
         void exUser_UserStateChanged(Object sender)
         {
@@ -99,9 +99,11 @@ namespace SOLTAVEL.ServicerTalk.Class
             }
             else
             {
+                // The node's icon still tells whether the user was offline before this change.
+                bool wasOffline = this.Node.ImageIndex == 0;
                 this.Node.SelectedImageIndex = 1;
                 this.Node.ImageIndex = 1;
-                if (this.parentDep != null)
+                if (this.parentDep != null && wasOffline)
                 {
                     this.parentDep.onLineUserCount++;
                 }

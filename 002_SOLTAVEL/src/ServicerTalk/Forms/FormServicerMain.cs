@@ -203,6 +203,7 @@ namespace SOLTAVEL.ServicerTalk.Forms
             base.Name = "FormServicerMain";
             this.Text = "客服对话";
             base.Load += new EventHandler(this.FormMain_Load);
+            base.FormClosing += new FormClosingEventHandler(this.FormMain_FormClosing);
             this.contextMenuNotify.ResumeLayout(false);
             base.ResumeLayout(false);
         }

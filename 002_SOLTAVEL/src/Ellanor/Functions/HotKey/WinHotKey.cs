@@ -74,7 +74,8 @@ namespace Ellanor.Functions.HotKey
 
                 // Id 100 must stay the same as the one UnSetHotKey passes, together with the same
                 // window handle.
-                WinHotKey.RegisterHotKey(Handle, 100, nowMod, nowKey);     // 在主线程中注册快捷键，分配给这个键的id值为100
+                if (!WinHotKey.RegisterHotKey(Handle, 100, nowMod, nowKey))     // 在主线程中注册快捷键，分配给这个键的id值为100
+                    MessageBox.Show("快捷键定义错误！");
             }
             catch
             {
