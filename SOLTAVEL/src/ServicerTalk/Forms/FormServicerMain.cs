@@ -20,23 +20,23 @@ namespace SOLTAVEL.ServicerTalk.Forms
     /// </summary>
     public class FormServicerMain : Form
     {
-        private static int WM_SHUTDOWN = 17;
+        private static int WM_QUERYENDSESSION = 17;
         private Button btnOffline;
         private IContainer components = null;
         private ContextMenuStrip contextMenuNotify;
-        private ToolStripMenuItem fsfsToolStripMenuItem;
+        private ToolStripMenuItem MenuItemMyState;
         private Icon loginIcon;
         private int loginCount = 0;
         private int loginTimerCount = 0;
         private ToolStripMenuItem MenuItemGroupNotice;
         private ToolStripMenuItem MenuItemOpenMain;
-        private ToolStripSeparator vcxvToolStripMenuItem3;
+        private ToolStripSeparator toolStripSeparator2;
         private ToolStripMenuItem MenuItemClose;
         private ToolStripMenuItem MenuItemExit;
         public ImageList imageList1;
         public UsersOpt usersOpt1;
         private static bool systemShutdown = false;
-        private ToolStripSeparator vcxvToolStripMenuItem;
+        private ToolStripSeparator toolStripSeparator1;
         public System.Windows.Forms.Timer timerLogin;
         private ToolStripMenuItem 联机ToolStripMenuItem;
         private ToolStripMenuItem 接听电话ToolStripMenuItem;
@@ -52,7 +52,7 @@ namespace SOLTAVEL.ServicerTalk.Forms
         {
             this.InitializeComponent();
             FormAccess.formMain = this;
-            FormAccess.selfInfo.userStateChanged += new UserInfo.userStateChangedEventHandler(this.selfInfo_userNameChanged);
+            FormAccess.selfInfo.userStateChanged += new UserInfo.userStateChangedEventHandler(this.selfInfo_userStateChanged);
             this.usersOpt1.PasswordError += new UsersOpt.passwordError(this.usersOpt1_PasswordError);
             this.usersOpt1.UserElseLogin += new UsersOpt.userElseLogin(this.usersOpt1_UserElseLogin);
             // The form's own image list is replaced by the one inside usersOpt1, so both share one
@@ -115,11 +115,11 @@ namespace SOLTAVEL.ServicerTalk.Forms
             this.btnOffline = new Button();
             this.timerLogin = new System.Windows.Forms.Timer(this.components);
             this.contextMenuNotify = new ContextMenuStrip(this.components);
-            this.fsfsToolStripMenuItem = new ToolStripMenuItem();
-            this.vcxvToolStripMenuItem = new ToolStripSeparator();
+            this.MenuItemMyState = new ToolStripMenuItem();
+            this.toolStripSeparator1 = new ToolStripSeparator();
             this.MenuItemGroupNotice = new ToolStripMenuItem();
             this.MenuItemOpenMain = new ToolStripMenuItem();
-            this.vcxvToolStripMenuItem3 = new ToolStripSeparator();
+            this.toolStripSeparator2 = new ToolStripSeparator();
             this.MenuItemClose = new ToolStripMenuItem();
             this.MenuItemExit = new ToolStripMenuItem();
             this.imageList1 = new ImageList(this.components);
@@ -141,17 +141,17 @@ namespace SOLTAVEL.ServicerTalk.Forms
             this.btnOffline.Click += new EventHandler(this.btnOffline_Click);
             this.timerLogin.Interval = 1000;
             this.timerLogin.Tick += new EventHandler(this.timerLogin_Tick);
-            this.contextMenuNotify.Items.AddRange(new ToolStripItem[] { this.fsfsToolStripMenuItem, this.vcxvToolStripMenuItem, this.MenuItemGroupNotice, this.MenuItemOpenMain, this.vcxvToolStripMenuItem3, this.MenuItemClose, this.MenuItemExit });
+            this.contextMenuNotify.Items.AddRange(new ToolStripItem[] { this.MenuItemMyState, this.toolStripSeparator1, this.MenuItemGroupNotice, this.MenuItemOpenMain, this.toolStripSeparator2, this.MenuItemClose, this.MenuItemExit });
             this.contextMenuNotify.Name = "cMenuNotify";
             this.contextMenuNotify.Size = new Size(0x99, 0x94);
-            this.fsfsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.联机ToolStripMenuItem, this.接听电话ToolStripMenuItem, this.外出就餐ToolStripMenuItem, this.暂时离开ToolStripMenuItem, this.工作中ToolStripMenuItem });
-            this.fsfsToolStripMenuItem.Name = "fsfsToolStripMenuItem";
-            this.fsfsToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.fsfsToolStripMenuItem.Text = "我的状态";
-            this.fsfsToolStripMenuItem.Visible = false;
-            this.vcxvToolStripMenuItem.Name = "vcxvToolStripMenuItem";
-            this.vcxvToolStripMenuItem.Size = new Size(0x95, 6);
-            this.vcxvToolStripMenuItem.Visible = false;
+            this.MenuItemMyState.DropDownItems.AddRange(new ToolStripItem[] { this.联机ToolStripMenuItem, this.接听电话ToolStripMenuItem, this.外出就餐ToolStripMenuItem, this.暂时离开ToolStripMenuItem, this.工作中ToolStripMenuItem });
+            this.MenuItemMyState.Name = "MenuItemMyState";
+            this.MenuItemMyState.Size = new System.Drawing.Size(152, 22);
+            this.MenuItemMyState.Text = "我的状态";
+            this.MenuItemMyState.Visible = false;
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new Size(0x95, 6);
+            this.toolStripSeparator1.Visible = false;
             this.MenuItemGroupNotice.Name = "MenuItemGroupNotice";
             this.MenuItemGroupNotice.Size = new Size(0x98, 0x16);
             this.MenuItemGroupNotice.Text = "群发消息";
@@ -159,8 +159,8 @@ namespace SOLTAVEL.ServicerTalk.Forms
             this.MenuItemOpenMain.Name = "MenuItemOpenMain";
             this.MenuItemOpenMain.Size = new Size(0x98, 0x16);
             this.MenuItemOpenMain.Text = "打开主面板";
-            this.vcxvToolStripMenuItem3.Name = "vcxvToolStripMenuItem3";
-            this.vcxvToolStripMenuItem3.Size = new Size(0x95, 6);
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new Size(0x95, 6);
             this.MenuItemClose.Name = "MenuItemClose";
             this.MenuItemClose.Size = new Size(0x98, 0x16);
             this.MenuItemClose.Text = "关闭";
@@ -241,7 +241,7 @@ namespace SOLTAVEL.ServicerTalk.Forms
         /// State 0 is treated as "not logged in", as in timerLogin_Tick. Dropping to it starts a
         /// new login and restarts the retry timer.
         /// </summary>
-        private void selfInfo_userNameChanged(object sender)
+        private void selfInfo_userStateChanged(object sender)
         {
             UserInfo info = sender as UserInfo;
             if (info.State == 0)
@@ -293,7 +293,7 @@ namespace SOLTAVEL.ServicerTalk.Forms
                     this.usersOpt1.Login();
                     this.loginCount++;
                 }
-                if ((this.loginCount > 0x17) && (FormAccess.selfInfo.State == 0))
+                if ((this.loginCount > 23) && (FormAccess.selfInfo.State == 0))
                 {
                     this.loginCount = 0;
                     this.loginTimerCount = 0;
@@ -337,7 +337,7 @@ namespace SOLTAVEL.ServicerTalk.Forms
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == WM_SHUTDOWN) systemShutdown = true;
+            if (m.Msg == WM_QUERYENDSESSION) systemShutdown = true;
             base.WndProc(ref m);
         }
     }
