@@ -558,9 +558,9 @@ namespace SOLTAVEL
                             break;
                         case "callersource":
                             itemName = "source";
-                            // A source of 1 shows as 网页 and any other number as 光盘. A non-numeric
+                            // A Website source shows as 网页 and any other as 光盘. A non-numeric
                             // value throws and stops the bind.
-                            itemValue = int.Parse(itemValue) == 1 ? "网页" : "光盘";
+                            itemValue = (DialogSourceType)int.Parse(itemValue) == DialogSourceType.Website ? "网页" : "光盘";
                             break;
                         case "lang":
                             itemName = "language";
@@ -876,7 +876,7 @@ namespace SOLTAVEL
                                 break;
                             case "callersource":
                                 itemName = "source";
-                                itemValue = int.Parse(itemValue) == 1 ? "网页" : "光盘";
+                                itemValue = (DialogSourceType)int.Parse(itemValue) == DialogSourceType.Website ? "网页" : "光盘";
                                 break;
                             case "lang":
                                 itemName = "language";
@@ -1118,13 +1118,12 @@ namespace SOLTAVEL
                 this.BeginInvoke(new updatemsg(tranDialog), new object[] { table });
                 return;
             }
-            DialogResult aa = DialogResult.None;
+            DialogResult answer = DialogResult.None;
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                aa = System.Windows.Forms.MessageBox.Show("是否接受对话？", "转移确认！！", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
+                answer = System.Windows.Forms.MessageBox.Show("是否接受对话？", "转移确认！！", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
 
-                // Same as comparing with DialogResult.Yes.
-                if (Convert.ToString(aa) == "Yes")
+                if (answer == DialogResult.Yes)
                 {
                     DialogClass d = new DialogClass(int.Parse(table.Rows[i]["dialogid"].ToString()));
                     d.LoadDetailsCurrent();
@@ -1324,12 +1323,12 @@ namespace SOLTAVEL
                 for (int i = 0; i < msgarr.Count; i++)
                 {
                     DataTable m = (DataTable)msgarr[i];
-                    if (m.TableName.ToString().Trim() != "-1")
+                    if (m.TableName.Trim() != "-1")
                     {
                         // The buffer name goes straight into a Select filter, so it must be a
                         // numeric dialog id. Anything else throws and ends this whole pass in the
                         // catch below.
-                        row = table.Select("dialogid=" + m.TableName.ToString().Trim());
+                        row = table.Select("dialogid=" + m.TableName.Trim());
                         if (row.Length > 0)
                         {
                             for (int j = 0; j < row.Length; j++)
@@ -1341,16 +1340,16 @@ namespace SOLTAVEL
                                 m1["Content"] = tmpstr;
                                 m.Rows.Add(m1);
                                 SoundClass.NotifySound("msg");
-                                DataTable aa = clientdetailtable.Copy();
-                                foreach (DataRow ad in aa.Rows)
+                                DataTable visitors = clientdetailtable.Copy();
+                                foreach (DataRow visitor in visitors.Rows)
                                 {
-                                    string aaa = ad["DialogId"].ToString();
-                                    if (m.TableName == aaa)
+                                    string dialogId = visitor["DialogId"].ToString();
+                                    if (m.TableName == dialogId)
                                     {
                                         try
                                         {
-                                            string name = ad["callername"].ToString().Trim() == "" ? ad["callerId"].ToString() : ad["callername"].ToString();
-                                            ((Mainfrm)this.ParentForm).notifyIcon1.BalloonTipText = (string)("访客 " + name + " 来信息!!");
+                                            string name = visitor["callername"].ToString().Trim() == "" ? visitor["callerId"].ToString() : visitor["callername"].ToString();
+                                            ((Mainfrm)this.ParentForm).notifyIcon1.BalloonTipText = "访客 " + name + " 来信息!!";
                                             ((Mainfrm)this.ParentForm).notifyIcon1.BalloonTipTitle = "新信息提示！";
                                             ((Mainfrm)this.ParentForm).notifyIcon1.ShowBalloonTip(3000);
                                             // One balloon per message is enough, so the search
@@ -1634,9 +1633,7 @@ namespace SOLTAVEL
         /// <param name="content"></param>
         private void sendMessage(int dialogid, string content)
         {
-            int ddialogid = dialogid;
-            string dcontent = content;
-            MessageClass ms = new MessageClass(ddialogid, dcontent, true);
+            MessageClass ms = new MessageClass(dialogid, content, true);
             try
             {
                 ms.Send();
@@ -1650,7 +1647,7 @@ namespace SOLTAVEL
 
         #endregion
 
-        #region 原_ClientTalk2.cs内容
+        #region 列表菜单与对话操作
 
         /// <summary>
         /// 点击标题排序
@@ -1791,7 +1788,7 @@ namespace SOLTAVEL
         private void Requestcmenu_Click(object sender, EventArgs e)
         {
             // Only browsing rows, icon index 0, can be requested.
-            if (listView1.SelectedItems[0].StateImageIndex.ToString() == "0")
+            if (listView1.SelectedItems[0].StateImageIndex == 0)
             {
                 ShareValues st = new ShareValues();
                 RequestDialog(st.Csid);
@@ -2408,8 +2405,8 @@ namespace SOLTAVEL
                                         if (clienttalkmsgInstance != null && !clienttalkmsgInstance.IsDisposed)
                                             clienttalkmsgInstance.DialogButtonEnable(false);
 
-                                        DataTable aa = new DataTable(clientdetailtable.Rows[n]["callerid"].ToString().Trim() + clientdetailtable.Rows[n]["dialogid"].ToString().Trim());
-                                        msgarr.Remove(aa);
+                                        DataTable buffer = new DataTable(clientdetailtable.Rows[n]["callerid"].ToString().Trim() + clientdetailtable.Rows[n]["dialogid"].ToString().Trim());
+                                        msgarr.Remove(buffer);
 
                                         int n1 = listView1.Items[code].Index;
                                         GetFilePathClass getfile = new GetFilePathClass();
@@ -2442,9 +2439,9 @@ namespace SOLTAVEL
                                 if (clienttalkmsgInstance != null && !clienttalkmsgInstance.IsDisposed)
                                     clienttalkmsgInstance.DialogButtonEnable(false);
 
-                                DataTable aa = new DataTable(clientdetailtable.Rows[n]["callerid"].ToString().Trim() + clientdetailtable.Rows[n]["dialogid"].ToString().Trim());
+                                DataTable buffer = new DataTable(clientdetailtable.Rows[n]["callerid"].ToString().Trim() + clientdetailtable.Rows[n]["dialogid"].ToString().Trim());
 
-                                msgarr.Remove(aa);
+                                msgarr.Remove(buffer);
                                 GetFilePathClass getfile = new GetFilePathClass();
                                 Ellanor.Live.BLL.DomEvents.Remove(@"File:///" + getfile.getfilewebpath() + @"/" + clientdetailtable.Rows[n]["callerid"].ToString().Trim() + ".html");
                                 ShareValues.CurrentVisitCount--;
@@ -2549,7 +2546,7 @@ namespace SOLTAVEL
                                         break;
                                     case "callersource":
                                         itemName = "source";
-                                        itemValue = int.Parse(itemValue) == 1 ? "网页" : "光盘";
+                                        itemValue = (DialogSourceType)int.Parse(itemValue) == DialogSourceType.Website ? "网页" : "光盘";
                                         break;
                                     case "lang":
                                         itemName = "language";
