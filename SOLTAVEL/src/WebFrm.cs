@@ -499,7 +499,6 @@ namespace SOLTAVEL
 
         private void homebar_ItemClick(object sender, System.EventArgs e)
         {
-            string url = "";
             webBrowser1.Navigate(ShareValues.weburl + "?temp=" + DateTime.Now.Ticks.ToString());
         }
 
@@ -561,84 +560,72 @@ namespace SOLTAVEL
         private void OpenUrlClick(string text)
         {
             string textName = null;
-            string url = "";
 
             switch (text)
             {
                 case "对话记录":
                     {
                         textName = "talkrecord";
-                        url = "对话记录";
                         webopen(textName);
                     }
                     break;
                 case "访客留言":
                     {
                         textName = "clientmsg";
-                        url = "访客留言";
                         webopen(textName);
                     }
                     break;
                 case "网页代码":
                     {
                         textName = "webcode";
-                        url = "网页代码";
                         webopen(textName);
                     }
                     break;
                 case "风格设置":
                     {
                         textName = "displayset";
-                        url = "风格设置";
                         webopen(textName);
                     }
                     break;
                 case "客服管理":
                     {
                         textName = "clientmanage";
-                        url = "客服管理";
                         webopen(textName);
                     }
                     break;
                 case "本人信息":
                     {
                         textName = "mymsg";
-                        url = "本人信息";
                         webopen(textName);
                     }
                     break;
                 case "名片管理":
                     {
                         textName = "cardmanage";
-                        url = "名片管理";
                         webopen(textName);
                     }
                     break;
                 case "数据分析":
                     {
                         textName = "dataanalyse";
-                        url = "数据分析";
                         webopen(textName);
                     }
                     break;
                 case "公司信息":
                     {
                         textName = "companymsg";
-                        url = "公司信息";
                         webopen(textName);
                     }
                     break;
                 case "访问记录":
                     {
                         textName = "visitrecord";
-                        url = "访问记录";
                         webopen(textName);
                     }
                     break;
                 case "光盘名片":
                     {
                         textName = "cdcart";
-                        url = "光盘名片";
                         webopen(textName);
                     }
                     break;
@@ -646,7 +633,6 @@ namespace SOLTAVEL
                     {
 
                         textName = "office";
-                        url = "办公收藏";
                         webopen(textName);
                     }
                     break;
@@ -654,14 +640,12 @@ namespace SOLTAVEL
                     {
 
                         textName = "sysInform";
-                        url = "系统消息";
                         webopen(textName);
                     }
                     break;
                 default:
                     {
                         textName = "bank";
-                        url = "信息";
                         webopen(textName);
                         return;
                     }

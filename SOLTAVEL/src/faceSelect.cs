@@ -43,8 +43,6 @@ namespace SOLTAVEL
 
             Assembly SamplePublicAssembly = Assembly.LoadFile(Application.StartupPath + @"\PicResource.dll");
 
-            string[] aa= SamplePublicAssembly.GetManifestResourceNames();
-
             Stream imgStream = null;
 
             

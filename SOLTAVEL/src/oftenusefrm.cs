@@ -142,14 +142,14 @@ namespace SOLTAVEL
         private void GeneralList()
         {
             DataTable list = GeneralClass.GetList(ShareValues.CommpanyID);
-            myTreeNode node2 = new myTreeNode {
+            myTreeNode root = new myTreeNode {
                 CID = "00",
                 Text = "常用语",
                 Content = "",
                 StateImageIndex = 0,
                 Checked = true
             };
-            this.treeView1.Nodes.Add(node2);
+            this.treeView1.Nodes.Add(root);
             for (int i = 0; i < list.Rows.Count; i++)
             {
                 myTreeNode node = new myTreeNode {
@@ -158,9 +158,9 @@ namespace SOLTAVEL
                     Content = list.Rows[i]["msg"].ToString(),
                     StateImageIndex = 0
                 };
-                node2.Nodes.Add(node);
+                root.Nodes.Add(node);
             }
-            node2.Expand();
+            root.Expand();
         }
 
         private void InitializeComponent()
@@ -388,8 +388,7 @@ namespace SOLTAVEL
                 this.textBox2.Text = ((myTreeNode) this.treeView1.SelectedNode).Content;
                 this.label1.Visible = true;
                 this.label2.Visible = true;
-                string operatestatus = this.operatestatus;
-                switch (operatestatus)
+                switch (this.operatestatus)
                 {
                     // In add mode the fields are editable at once. In edit mode their enabled
                     // state is left alone, so they stay locked until Edit is pressed.

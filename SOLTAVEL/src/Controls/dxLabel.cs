@@ -42,7 +42,6 @@ namespace SOLTAVEL.Controls
                 SizeF textSize;
                 int stringCount;
                 float x = 0f;
-                float y = 0f;
                 StringFormat format = new StringFormat();
 
                 int c = 1;
@@ -78,17 +77,16 @@ namespace SOLTAVEL.Controls
                         // line of this paragraph.
                         if (j == text.Length)
                         {
-                            string str = text;
-                            e.Graphics.DrawString(str, font, fontBrush, x, yy, format);
+                            e.Graphics.DrawString(text, font, fontBrush, x, yy, format);
                             // Every line advances by the height of the whole unwrapped paragraph
                             // measured at the start, plus LineDistance.
                             yy += textSize.Height + LineDistance;
                             break;
                         }
 
-                        string str2 = text.Substring(0, c);
+                        string line = text.Substring(0, c);
                         text = text.Substring(c);
-                        e.Graphics.DrawString(str2, font, fontBrush, x, yy, format);
+                        e.Graphics.DrawString(line, font, fontBrush, x, yy, format);
                         yy += textSize.Height + LineDistance;
                     }
                 }

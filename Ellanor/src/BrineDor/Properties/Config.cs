@@ -19,7 +19,6 @@ namespace BrineDor.Properties
             XmlDocument doc1 = new XmlDocument();
             //读取其它配置文件 
             doc1.Load(Application.StartupPath + "\\ServiceUrl.data");
-            XmlNode nodeapp1 = doc1.DocumentElement;
             XmlNodeList elems = doc1.GetElementsByTagName("setting");
 
             // Each property name is also the lookup key in the file. A name with no entry in

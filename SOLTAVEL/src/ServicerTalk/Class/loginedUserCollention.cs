@@ -23,11 +23,11 @@ namespace SOLTAVEL.ServicerTalk.Class
         public loginedUser find(string userId)
         {
             loginedUser user = null;
-            foreach (loginedUser user2 in this)
+            foreach (loginedUser u in this)
             {
-                if (user2.userID.ToLower() == userId.ToLower())
+                if (u.userID.ToLower() == userId.ToLower())
                 {
-                    user = user2;
+                    user = u;
                     break;
                 }
             }

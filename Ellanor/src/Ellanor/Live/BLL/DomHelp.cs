@@ -338,16 +338,14 @@ namespace Ellanor.Live.BLL
         //覆盖式保存Html作为文件
         public void SaveHtmlToFile()
         {
-            String filepath = filePath;
-            StreamWriter sw = new StreamWriter(filepath,false,Encoding.UTF8);
+            StreamWriter sw = new StreamWriter(filePath,false,Encoding.UTF8);
             sw.Write(topHtml + dom.Body.InnerHtml + bottomHtml);
             sw.Flush();
             sw.Close();
         }
         public void SaveHtmlToFile(String saveFilePath)
         {
-            String filepath = saveFilePath;
-            StreamWriter sw = new StreamWriter(filepath, false, Encoding.UTF8);
+            StreamWriter sw = new StreamWriter(saveFilePath, false, Encoding.UTF8);
             sw.Write(topHtml + dom.Body.InnerHtml + bottomHtml);
             sw.Flush();
             sw.Close();
