@@ -326,6 +326,9 @@ namespace Soltavel.Tests
             string taken = Path.Combine(TestEnv.StartupPath, "chat", e + ".html");
             TestEnv.Pump(() => File.Exists(taken) && File.ReadAllText(taken).Contains("与访客 " + e + " 的对话开始于"));
             Assert.Equal(kept, File.ReadAllText(selected));
+            // What the visitor says after the takeover reaches this servicer's transcript.
+            TestEnv.Visitor("Say?callerId=" + e + "&text=" + Uri.EscapeDataString("还在吗"));
+            TestEnv.Pump(() => File.ReadAllText(taken).Contains("还在吗"));
         }
 
         [Fact]

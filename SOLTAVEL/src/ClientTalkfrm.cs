@@ -1140,6 +1140,7 @@ namespace SOLTAVEL
                         errlogRecord(e.Source + " | " + e.Message);
                         return;
                     }
+                    addTable(table.Rows[i]["dialogid"].ToString().Trim());
                     GetFilePathClass getfile = new GetFilePathClass();
                     //html记录
                     sw = new StreamWriter(filepath + "\\" + cid + ".html");
